@@ -1,0 +1,8 @@
+namespace Calbedex
+{
+    // PLACEHOLDER: members only, see issue 6.
+    class BloomSettings
+    {
+        public static BloomSettings[] PresetSettings = new BloomSettings[7];
+    }
+}

@@ -6,7 +6,9 @@ namespace Calbedex
     class Plateformes
     {
         public float x, y;
-        public int type, player_dessus;
+        public int w, h, type, player_dessus;
+
+        public static void initPlateforme(Gestion jeu, Plateformes[] plateformes, int x, int y, int tile) { }
 
         public static void doPlateforme(Gestion jeu, Plateformes[] plateformes, GameObject player, Map map) { }
         public static void drawPlateforme(Gestion jeu, Plateformes[] plateformes, SpriteBatch spriteBatch, int tileset) { }

@@ -21,6 +21,7 @@ namespace Calbedex
 
         // To detect controller change
         GamePadState previousGamePadState;
+        KeyboardState previousKeyboardState;
 
         Gestion jeu;
         GameObject player;
@@ -65,6 +66,7 @@ namespace Calbedex
         // The controlling player.
         PlayerIndex controllingPlayer = PlayerIndex.One;
         bool gamePadDisconnected = false;
+        bool gamePadSeen = false;
 
         IAsyncResult result;
         StorageDevice device;
@@ -843,9 +845,9 @@ namespace Calbedex
 
 
         /// <summary>
-        /// Reads the controlling pad into input. Up and the buttons count only on the frame they
-        /// are first pressed, while left, right and down repeat as long as they are held. The stick
-        /// threshold is half deflection.
+        /// Reads the controlling pad and the keyboard bindings into input. Up and the buttons count
+        /// only on the frame they are first pressed, while left, right and down repeat as long as
+        /// they are held. The stick threshold is half deflection.
         /// </summary>
         public void HandleInput()
         {
@@ -853,9 +855,11 @@ namespace Calbedex
 
             input.left = input.right = input.up = input.down = input.X = input.Y = input.A = input.B = input.start = false;
 
-            // A pad disconnect during play pauses the game and shows the warning. It is never
-            // shown on the logo screen, where no pad is chosen yet.
-            if (!gamePadState.IsConnected)
+            // Losing a pad that was connected pauses the game during play and shows the warning.
+            // It is never shown on the logo screen, where no pad is chosen yet, nor when no pad
+            // was ever connected and the keyboard is played.
+            gamePadSeen |= gamePadState.IsConnected;
+            if (!gamePadState.IsConnected && gamePadSeen)
             {
                 if (!menu.onMenu)
                 {
@@ -911,6 +915,8 @@ namespace Calbedex
             if (gamePadState.Buttons.Start == ButtonState.Pressed && previousGamePadState.Buttons.Start != ButtonState.Pressed)
                 input.start = true;
 
+            ReadKeyboard(false);
+
             // Must stay last: the edge checks compare against the previous frame's state. The
             // three readers share previousGamePadState, so switching between them keeps the edges
             // consistent.
@@ -927,7 +933,8 @@ namespace Calbedex
 
             input.left = input.right = input.up = input.down = input.X = input.Y = input.A = input.B = input.start = false;
 
-            if (!gamePadState.IsConnected)
+            gamePadSeen |= gamePadState.IsConnected;
+            if (!gamePadState.IsConnected && gamePadSeen)
             {
                 if (!menu.onMenu)
                 {
@@ -981,6 +988,8 @@ namespace Calbedex
             if (gamePadState.Buttons.Start == ButtonState.Pressed && previousGamePadState.Buttons.Start != ButtonState.Pressed)
                 input.start = true;
 
+            ReadKeyboard(true);
+
             previousGamePadState = gamePadState;
         }
 
@@ -997,7 +1006,38 @@ namespace Calbedex
             if (gamePadState.Buttons.A == ButtonState.Pressed && previousGamePadState.Buttons.A != ButtonState.Pressed)
                 input.A = true;
 
+            KeyboardState keyboardState = Keyboard.GetState();
+            input.A |= KeyPressed(keyboardState, input.keyA);
+            previousKeyboardState = keyboardState;
+
             previousGamePadState = gamePadState;
+        }
+
+        /// <summary>
+        /// Adds the keyboard bindings to the flags read from the pad, with the pad's rules: left,
+        /// right and down count while held, up too when upHeld, the others only on the frame
+        /// their key is first pressed.
+        /// </summary>
+        void ReadKeyboard(bool upHeld)
+        {
+            KeyboardState keyboardState = Keyboard.GetState();
+
+            input.left |= keyboardState.IsKeyDown(input.keyLeft);
+            input.right |= keyboardState.IsKeyDown(input.keyRight);
+            input.down |= keyboardState.IsKeyDown(input.keyDown);
+            input.up |= upHeld ? keyboardState.IsKeyDown(input.keyUp) : KeyPressed(keyboardState, input.keyUp);
+            input.A |= KeyPressed(keyboardState, input.keyA);
+            input.B |= KeyPressed(keyboardState, input.keyB);
+            input.X |= KeyPressed(keyboardState, input.keyX);
+            input.Y |= KeyPressed(keyboardState, input.keyY);
+            input.start |= KeyPressed(keyboardState, input.keyStart);
+
+            previousKeyboardState = keyboardState;
+        }
+
+        bool KeyPressed(KeyboardState keyboardState, Keys key)
+        {
+            return keyboardState.IsKeyDown(key) && previousKeyboardState.IsKeyUp(key);
         }
 
 

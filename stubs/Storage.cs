@@ -39,6 +39,7 @@ namespace Microsoft.Xna.Framework.Storage
     public sealed class StorageContainer : IDisposable
     {
         readonly string folder;
+        bool disposed;
 
         internal StorageContainer(string folder)
         {
@@ -46,14 +47,22 @@ namespace Microsoft.Xna.Framework.Storage
             Directory.CreateDirectory(folder);
         }
 
-        public bool FileExists(string file) { return File.Exists(Path.Combine(folder, file)); }
+        public bool FileExists(string file) { return File.Exists(PathOf(file)); }
 
-        public void DeleteFile(string file) { File.Delete(Path.Combine(folder, file)); }
+        public void DeleteFile(string file) { File.Delete(PathOf(file)); }
 
-        public Stream CreateFile(string file) { return File.Create(Path.Combine(folder, file)); }
+        public Stream CreateFile(string file) { return File.Create(PathOf(file)); }
 
-        public Stream OpenFile(string file, FileMode mode) { return File.Open(Path.Combine(folder, file), mode); }
+        public Stream OpenFile(string file, FileMode mode) { return File.Open(PathOf(file), mode); }
 
-        public void Dispose() { }
+        /// <summary>Closes the container: it can't be used after this.</summary>
+        public void Dispose() { disposed = true; }
+
+        string PathOf(string file)
+        {
+            if (disposed)
+                throw new ObjectDisposedException(nameof(StorageContainer));
+            return Path.Combine(folder, file);
+        }
     }
 }

@@ -71,7 +71,8 @@ namespace Calbedex
 
         /// <summary>
         /// Draws each saw around its centre, at its world position minus the scroll, and turns
-        /// it a little further (0.3 radian) on each call.
+        /// it 0.15 radian further on each call: under half the spacing of the sprite's 16 teeth,
+        /// so the spin does not look reversed.
         /// </summary>
         public static void drawSaws(Gestion jeu, Saw[] saws, SpriteBatch spriteBatch)
         {
@@ -81,7 +82,7 @@ namespace Calbedex
                 Vector2 half = new Vector2(s.w / 2, s.h / 2);
                 spriteBatch.Draw(jeu.saw, new Vector2(s.x - Map.startX, s.y - Map.startY) + half,
                     new Rectangle(0, 0, s.w, s.h), Color.White, s.rotation, half, 1f, SpriteEffects.None, 0f);
-                s.rotation = (s.rotation + 0.3f) % MathHelper.TwoPi;
+                s.rotation = (s.rotation + 0.15f) % MathHelper.TwoPi;
             }
         }
     }

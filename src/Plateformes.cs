@@ -32,7 +32,7 @@ namespace Calbedex
         /// </summary>
         public static void initPlateforme(Gestion jeu, Plateformes[] plateformes, int x, int y, int tile)
         {
-            // The count is raised first, so slot 0 stays unused. It stops at 49, the last slot,
+            // The count is raised before the slot is filled, so slot 0 stays unused. It stops at 49, the last slot,
             // because the loops here and in Player.cs read plateformes[1..nombrePlateformes].
             if (jeu.nombrePlateformes < Constantes.PLATEFORMES_MAX - 1)
             {
@@ -43,10 +43,7 @@ namespace Calbedex
                 p.player_dessus = p.timer = 0;
                 p.direction = 1;
                 if (tile == Constantes.PLATEFORME_TOMBANTE)
-                {
                     p.type = 5;
-                    p.longueur_deplacement = 0;
-                }
                 else if (tile >= Constantes.PLATEFORMES_TILES_DEBUT)
                 {
                     // These start at the far end of their range and come back towards its start.

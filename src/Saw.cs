@@ -26,7 +26,7 @@ namespace Calbedex
         /// </summary>
         public static void initSaws(Gestion jeu, Saw[] saws, int x, int y, int tile)
         {
-            // The count is raised first, so slot 0 stays unused. It stops at 24, the last slot,
+            // The count is raised before the slot is filled, so slot 0 stays unused. It stops at 24, the last slot,
             // because Player.cs reads saws[1..nombreSaws].
             if (jeu.nombreSaws < Constantes.SPIKEBALLS_MAX - 1)
             {

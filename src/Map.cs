@@ -23,7 +23,7 @@ namespace Calbedex
         // Layers 1 to 3, index 0 unused. Layer 1 holds what collides and what the player picks up
         // or triggers; layer 2 is drawn behind it and layer 3 in front of everything.
         static int[,,] tiles = new int[4, Constantes.MaxMapX, Constantes.MaxMapY];
-        static int largeur, hauteur, musiqueNiveau, scriptNiveau, scriptGlobalSuivant, nombrePortes;
+        static int largeur, hauteur, fondNiveau, meteoNiveau, musiqueNiveau, scriptNiveau, scriptGlobalSuivant, nombrePortes;
         static int[] scriptsGlobaux = new int[0];
         static Point[] portes = new Point[20];
         static bool portesFermees, finDuJeu;
@@ -49,7 +49,7 @@ namespace Calbedex
             Array.Clear(tiles, 0, tiles.Length);
             largeur = hauteur = scriptNiveau = scriptGlobalSuivant = 0;
             scriptsGlobaux = new int[0];
-            jeu.NewVar1 = jeu.vehicleType = weatherType = 0;
+            jeu.NewVar1 = jeu.vehicleType = meteoNiveau = 0;
             for (int slot = 1; slot <= 6; slot++)
                 setPNJ(jeu, slot, 1, 1, 0, 1);
             int couche = 0, ligne = 0, debutX = 2, debutY = 12;
@@ -79,8 +79,8 @@ namespace Calbedex
                 {
                     case "layer": couche = v[1]; ligne = 0; break;
                     case "tileset": tileset = v[1]; break;
-                    case "background": backgroundNumber = v[1]; break;
-                    case "weather": weatherType = v[1]; break;
+                    case "background": fondNiveau = v[1]; break;
+                    case "weather": meteoNiveau = v[1]; break;
                     case "music": musiqueNiveau = v[1]; break;
                     case "start": debutX = v[1]; debutY = v[2]; break;
                     case "smoke": jeu.NewVar1 = v[1]; break;
@@ -91,6 +91,8 @@ namespace Calbedex
                 }
             }
             MaxX = largeur * 32;
+            backgroundNumber = fondNiveau;
+            weatherType = meteoNiveau;
 
             // Doors in column order: the last one is the exit, the others pair up first with
             // second, third with fourth.
@@ -261,6 +263,9 @@ namespace Calbedex
                 menu.initialisation = false;
                 return;
             }
+            // The menus draw their own background and weather; play shows the level's again.
+            backgroundNumber = fondNiveau;
+            weatherType = meteoNiveau;
             if (jeu.closeDoors)
                 portesFermees = true;
             if (jeu.activeDoors)

@@ -1,0 +1,180 @@
+using Microsoft.Xna.Framework.Content;
+using Xunit;
+
+namespace Calbedex.Tests
+{
+    /// <summary>
+    /// Map through the game's own objects: each test loads a shipped level file, then moves the
+    /// player with Map.checkEntityToMap or runs a game frame.
+    /// </summary>
+    [Collection("game")]
+    public class MapTests
+    {
+        readonly GameFixture fixture;
+        readonly Gestion jeu;
+        readonly GameObject player;
+        readonly Map map;
+        readonly Menu menu;
+        readonly Plateformes[] plateformes;
+        readonly ContentManager content;
+
+        public MapTests(GameFixture fixture)
+        {
+            this.fixture = fixture;
+            jeu = fixture.Get<Gestion>("jeu");
+            player = fixture.Get<GameObject>("player");
+            map = fixture.Get<Map>("map");
+            menu = fixture.Get<Menu>("menu");
+            plateformes = fixture.Get<Plateformes[]>("plateformes");
+            content = fixture.Game.Content;
+        }
+
+        void Load(int level)
+        {
+            jeu.Level = level;
+            jeu.scriptnumberMax = 0;
+            jeu.onScript = jeu.onScriptGlobal = false;
+            jeu.coeurs = jeu.coeursMax = 3;
+            jeu.invincible = 0;
+            map.rechargeLevel(jeu, player, content, fixture.Get<Lights>("lumiere"), fixture.Get<Projectiles>("projectilesAction"), fixture.Get<GameObject[]>("PNJ"), plateformes);
+            Player.reinitPlayer(content, jeu, player, fixture.Get<Sword>("sword"), fixture.Get<Animations>("playerAnimations"), null);
+        }
+
+        // Puts the player's feet on a tile's top (the ground of level 1 is row 13) and moves him.
+        void Step(float x, float y, float dirX, float dirY)
+        {
+            player.x = x;
+            player.y = y;
+            player.dirX = dirX;
+            player.dirY = dirY;
+            Map.checkEntityToMap(player, jeu, content, plateformes, menu);
+        }
+
+        [Fact]
+        public void ALevelLoadsFromItsFileAndTheHeroStandsOnItsGround()
+        {
+            Load(1);
+            Assert.Equal(70 * 32, Map.MaxX);
+            Assert.Equal(1, Map.backgroundNumber);
+            Assert.Equal(16, jeu.musicNumber);
+            Assert.Equal(64f, player.x);
+
+            Input input = new Input();
+            for (int i = 0; i < 30; i++)
+                Player.Update(player, jeu, input, fixture.Get<Animations>("playerAnimations"), fixture.Get<Sword>("sword"), content, plateformes, fixture.Get<Spikeballs[]>("spikeballs"), map, fixture.Get<Sword[]>("fireballs"), fixture.Get<Saw[]>("saws"), fixture.Get<FallingRocks[]>("rocks"), menu, fixture.Get<GameObject[]>("PNJ"), fixture.Get<Projectiles>("projectilesAction"), fixture.Get<Projectiles[]>("projectiles"), fixture.Get<Particles>("explosion"), new Microsoft.Xna.Framework.GameTime());
+
+            Assert.Equal(13 * 32 - 50f, player.y);
+            Assert.True(player.onGround);
+        }
+
+        [Fact]
+        public void AFallEndsFlushOnGroundOrOnAPlatformReachedFromAbove()
+        {
+            Load(1);
+            Step(64, 355, 0, 15);
+            Assert.Equal(416f - player.h, player.y);
+            Assert.True(player.onGround);
+            Assert.Equal(0f, player.dirY);
+
+            Plateformes.initPlateforme(jeu, plateformes, 320, 256, 149);
+            Step(330, 256 - player.h - 5, 0, 10);
+            Assert.Equal(256f - player.h, player.y);
+            Assert.Equal(1, plateformes[1].player_dessus);
+            Step(330, 260 - player.h, 0, -5);
+            Assert.Equal(0, plateformes[1].player_dessus);
+            Assert.False(player.onGround);
+        }
+
+        [Fact]
+        public void AWallStopsTheHeroFlushAndOnlyWhileHePushesIt()
+        {
+            Load(1);
+            Step(36 * 32 - 43, 366, 6, 0.9f);
+            Assert.Equal(36 * 32 - 40f, player.x);
+            Assert.True(player.stopped);
+            Step(player.x, 366, -6, 0.9f);
+            Assert.Equal(36 * 32 - 46f, player.x);
+            Assert.False(player.stopped);
+        }
+
+        [Fact]
+        public void APitKillsOnceTheHeroDropsBelowTheMapAndSpikesHurt()
+        {
+            Load(1);
+            Step(19 * 32, 400, 0, 15);
+            Assert.Equal(0, player.thinkTime);
+            for (int i = 0; i < 10 && player.thinkTime == 0; i++)
+                Step(player.x, player.y, 0, 15);
+            Assert.Equal(0, jeu.coeurs);
+            Assert.Equal(1, player.thinkTime);
+
+            Load(1);
+            Step(28 * 32, 366, 0, 0.9f);
+            Assert.Equal(2, jeu.coeurs);
+            Assert.Equal(-8f, player.dirY);
+        }
+
+        [Fact]
+        public void ItemsGoToGetItemOnceAndTheSceneTileStartsItsSceneUntilSeen()
+        {
+            Load(1);
+            Step(5 * 32, 366, 0, 0.9f);
+            Assert.True(jeu.onScript);
+            Assert.Equal(10, jeu.scriptnumber);
+
+            jeu.onScript = false;
+            jeu.scriptnumberMax = 10;
+            Step(5 * 32, 366, 0, 0.9f);
+            Assert.False(jeu.onScript);
+
+            Step(8 * 32, 366, 0, 0.9f);
+            Assert.True(jeu.onScript);
+            Assert.Equal(16, jeu.scriptnumber);
+            Assert.Equal(11, jeu.scriptnumberMax);
+            jeu.onScript = false;
+            Step(8 * 32, 366, 0, 0.9f);
+            Assert.Equal(11, jeu.scriptnumberMax);
+        }
+
+        [Fact]
+        public void TheExitDoorEndsTheLevelAndChangeLevelLoadsTheNextOne()
+        {
+            Load(1);
+            player.x = 20 * 32;
+            Assert.Equal(0, map.doWarpDoors(player));
+            player.x = 67 * 32;
+            Assert.Equal(1, map.doWarpDoors(player));
+
+            int levelMax = jeu.levelMax;
+            map.changeLevel(jeu, player, content, fixture.Get<Sword>("sword"), fixture.Get<Animations>("playerAnimations"), fixture.Get<Lights>("lumiere"), fixture.Get<Projectiles>("projectilesAction"), fixture.Get<GameObject[]>("PNJ"), fixture.Get<CountDown>("countDown"), plateformes);
+            Assert.Equal(2, jeu.Level);
+            Assert.True(jeu.levelMax >= 2);
+            Assert.Equal(2, Map.tileset);
+            jeu.levelMax = levelMax;
+        }
+
+        [Fact]
+        public void EntityTilesSpawnOnceWhenTheViewComesWithinReach()
+        {
+            Load(1);
+            bool onMenu = menu.onMenu;
+            int menuType = menu.menuType;
+            menu.onMenu = false;
+            fixture.Game.RunOneFrame();
+            // Monsters at columns 14, 24 and 32 lie within startX + 1280; the one at 60 does not.
+            Assert.Equal(3, jeu.nombreMonstres);
+
+            for (int i = 0; i < 2; i++)
+            {
+                player.x = 1700;
+                Map.startX = 1400;
+                menu.onMenu = false;
+                fixture.Game.RunOneFrame();
+            }
+            Assert.Equal(4, jeu.nombreMonstres);
+
+            menu.onMenu = onMenu;
+            menu.menuType = menuType;
+        }
+    }
+}

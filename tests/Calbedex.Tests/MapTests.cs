@@ -53,7 +53,11 @@ namespace Calbedex.Tests
         [Fact]
         public void ALevelLoadsFromItsFileAndTheHeroStandsOnItsGround()
         {
-            Load(1);
+            for (int level = 8; level >= 1; level--)
+            {
+                Load(level);
+                Assert.True(Map.MaxX >= 20 * 32);
+            }
             Assert.Equal(70 * 32, Map.MaxX);
             Assert.Equal(1, Map.backgroundNumber);
             Assert.Equal(16, jeu.musicNumber);
@@ -145,11 +149,37 @@ namespace Calbedex.Tests
             player.x = 67 * 32;
             Assert.Equal(1, map.doWarpDoors(player));
 
+            Load(5);
+            player.x = 28 * 32;
+            Assert.Equal(0, map.doWarpDoors(player));
+            Assert.Equal(33 * 32 + 16 - player.w / 2f, player.x);
+            jeu.closeDoors = true;
+            Step(player.x, player.y, 0, 0.9f);
+            Assert.Equal(0, map.doWarpDoors(player));
+            Assert.Equal(33 * 32 + 16 - player.w / 2f, player.x);
+            jeu.activeDoors = true;
+            Step(player.x, player.y, 0, 0.9f);
+            map.doWarpDoors(player);
+            Assert.Equal(28 * 32 + 16 - player.w / 2f, player.x);
+
+            Load(1);
+
             int levelMax = jeu.levelMax;
             map.changeLevel(jeu, player, content, fixture.Get<Sword>("sword"), fixture.Get<Animations>("playerAnimations"), fixture.Get<Lights>("lumiere"), fixture.Get<Projectiles>("projectilesAction"), fixture.Get<GameObject[]>("PNJ"), fixture.Get<CountDown>("countDown"), plateformes);
             Assert.Equal(2, jeu.Level);
             Assert.True(jeu.levelMax >= 2);
             Assert.Equal(2, Map.tileset);
+
+            Load(8);
+            bool onMenu = menu.onMenu;
+            int menuType = menu.menuType;
+            map.changeLevel(jeu, player, content, fixture.Get<Sword>("sword"), fixture.Get<Animations>("playerAnimations"), fixture.Get<Lights>("lumiere"), fixture.Get<Projectiles>("projectilesAction"), fixture.Get<GameObject[]>("PNJ"), fixture.Get<CountDown>("countDown"), plateformes);
+            Assert.Equal(8, jeu.Level);
+            Step(player.x, player.y, 0, 0.9f);
+            Assert.True(menu.onMenu);
+            Assert.Equal(Constantes.endMenu, menu.menuType);
+            menu.onMenu = onMenu;
+            menu.menuType = menuType;
             jeu.levelMax = levelMax;
         }
 

@@ -287,6 +287,8 @@ namespace Calbedex
         public bool onDialogPNJ;
         //Boolean pour savoir si on est en train d'acheter
         public bool inShop;
+        //Type de boutique du vendeur touché (PNJ[i].shopType, 1 à 3), donné par Player à l'ouverture
+        public int shopType;
         //Numéro du dialogue avec le PNJ
         public int dialogPNJ;
 

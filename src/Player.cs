@@ -189,6 +189,7 @@ namespace Calbedex
                                 // Menu type 13 opens the shop; any other character opens its
                                 // dialogue instead.
                                 menu.menuType = 13;
+                                jeu.shopType = PNJ[i].shopType;
                             }
                             else
                             {
@@ -966,6 +967,7 @@ namespace Calbedex
                                 jeu.inShop = true;
                                 menu.onMenu = true;
                                 menu.menuType = 13;
+                                jeu.shopType = PNJ[i].shopType;
                             }
                             else
                             {
@@ -1746,6 +1748,7 @@ namespace Calbedex
                                 jeu.inShop = true;
                                 menu.onMenu = true;
                                 menu.menuType = 13;
+                                jeu.shopType = PNJ[i].shopType;
                             }
                             else
                             {

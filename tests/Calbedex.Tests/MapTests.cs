@@ -146,7 +146,7 @@ namespace Calbedex.Tests
             Load(1);
             player.x = 20 * 32;
             Assert.Equal(0, map.doWarpDoors(player));
-            player.x = 67 * 32;
+            player.x = 68 * 32;
             Assert.Equal(1, map.doWarpDoors(player));
 
             Load(5);

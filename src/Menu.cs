@@ -2199,6 +2199,8 @@ namespace Calbedex
 
                 if (input.B == true || input.start == true)
                 {
+                    // Start is cleared so that play, which opens next, doesn't read it as pause.
+                    input.start = false;
                     if (jeu.son == 1)
                         jeu.click_sound.Play();
                     menuTempo = 15;

@@ -400,9 +400,9 @@ namespace Calbedex
             }
             else
             {
-                // Bloom is turned back on during play only while evolution1 is 0. Otherwise it
+                // Bloom is turned back on during play only while bloomFx is 0. Otherwise it
                 // keeps the last value set, which is false once any menu has been shown.
-                if (jeu.evolution1 == 0)
+                if (jeu.bloomFx == 0)
                     bloom.Visible = true;
                 
                 UpdateGame(gameTime);

@@ -40,6 +40,8 @@ namespace Calbedex
         //musique
         public int son;
         public int tempo_son;
+        //effet bloom (0 = actif), non sauvegardé comme le son
+        public int bloomFx;
 
         //checkpoint
         public int checkpoint, checkpointX, checkpointY;
@@ -653,10 +655,11 @@ namespace Calbedex
                     orbes++;
                     break;
                 case 2:
-                    // Evolution only moves up from the stage just below. Picking this item up at
-                    // any other stage still plays the sound and starts the script, but leaves
-                    // evolution, coeursMax and coeurs unchanged.
-                    if (evolution == 1) //niv2+1
+                    // Evolution moves up from the stage just below; this first stone also moves it
+                    // up from 0, where a new slot starts. Picking this item up at any other stage
+                    // still plays the sound and starts the script, but leaves evolution, coeursMax
+                    // and coeurs unchanged.
+                    if (evolution <= 1) //niv2+1
                     {
                         evolution = 2;
                         coeursMax = 4;

@@ -1006,11 +1006,11 @@ namespace Calbedex
                     {
                         if (jeu.son == 1)
                             jeu.click_sound.Play();
-                        // jeu.evolution1 0 means bloom on. The draw method uses the same meaning.
-                        if (jeu.evolution1 == 0)
-                            jeu.evolution1 = 1;
+                        // jeu.bloomFx 0 means bloom on. The draw method uses the same meaning.
+                        if (jeu.bloomFx == 0)
+                            jeu.bloomFx = 1;
                         else
-                            jeu.evolution1 = 0;
+                            jeu.bloomFx = 0;
                         menuTempo = 15;
                     }//if
                 }//choice=4
@@ -1119,7 +1119,7 @@ namespace Calbedex
             }
             if (choice != 4)
             {
-                if (jeu.evolution1 == 0)
+                if (jeu.bloomFx == 0)
                     text = "Bloom Fx : ON";
                 else
                     text = "Bloom Fx : OFF";
@@ -1176,7 +1176,7 @@ namespace Calbedex
             }
             else if (choice == 4)
             {
-                if (jeu.evolution1 == 0)
+                if (jeu.bloomFx == 0)
                     text = "Bloom Fx : ON";
                 else
                     text = "Bloom Fx : OFF";

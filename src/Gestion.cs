@@ -669,10 +669,9 @@ namespace Calbedex
                     eclair = true;
                     onScript = true;
                     scriptnumber = 16;
-                    // This case and case 3 only step scriptnumberMax up by one, while cases 5 and
-                    // 7 set it to a fixed value. Changing the script numbering means touching both
-                    // styles.
-                    scriptnumberMax++;
+                    // Like cases 3, 5 and 7, scriptnumberMax is set to this item's own scene, so
+                    // taking it again does not pass the next level's scene.
+                    scriptnumberMax = 16;
                     break;
                 case 3:
                     if (evolution == 2) evolution = 3; //niv 3
@@ -680,7 +679,7 @@ namespace Calbedex
                     eclair = true;
                     onScript = true;
                     scriptnumber = 19;
-                    scriptnumberMax++;
+                    scriptnumberMax = 19;
                     break;
                 case 4:
                     // Stages 2, 4 and 6 are the ones that raise coeursMax (to 4, 5 and 6) and
@@ -700,8 +699,8 @@ namespace Calbedex
                     if (son == 1) heart_sound.Play();
                     eclair = true;
                     onScript = true;
-                    // Here scriptnumberMax and scriptnumber are set together to the same value,
-                    // 28, instead of being incremented.
+                    // Here scriptnumberMax and scriptnumber are set together to this item's
+                    // scene, 28.
                     scriptnumberMax = 28;
                     scriptnumber = 28;
                     // Hearts are refilled to the current maximum whatever evolution stage the

@@ -29,10 +29,10 @@ namespace Calbedex.Tests
             content = fixture.Game.Content;
         }
 
-        void Load(int level)
+        void Load(int level, int scriptnumberMax = 0)
         {
             jeu.Level = level;
-            jeu.scriptnumberMax = 0;
+            jeu.scriptnumberMax = scriptnumberMax;
             jeu.onScript = jeu.onScriptGlobal = false;
             jeu.coeurs = jeu.coeursMax = 3;
             jeu.invincible = 0;
@@ -134,10 +134,24 @@ namespace Calbedex.Tests
             Step(8 * 32, 366, 0, 0.9f);
             Assert.True(jeu.onScript);
             Assert.Equal(16, jeu.scriptnumber);
-            Assert.Equal(11, jeu.scriptnumberMax);
+            Assert.Equal(16, jeu.scriptnumberMax);
             jeu.onScript = false;
             Step(8 * 32, 366, 0, 0.9f);
-            Assert.Equal(11, jeu.scriptnumberMax);
+            Assert.Equal(16, jeu.scriptnumberMax);
+        }
+
+        [Fact]
+        public void AStoneTakenAgainAfterAReloadLeavesTheNextLevelsSceneToPlay()
+        {
+            Load(1, 16);
+            Step(8 * 32, 366, 0, 0.9f);
+            Assert.Equal(16, jeu.scriptnumberMax);
+
+            Load(2, jeu.scriptnumberMax);
+            Step(5 * 32, 366, 0, 0.9f);
+            Assert.True(jeu.onScript);
+            Assert.Equal(17, jeu.scriptnumber);
+            jeu.onScript = false;
         }
 
         [Fact]

@@ -1274,7 +1274,7 @@ namespace Calbedex
             // This message check must match the rules in doGameOverMenu, or the text could promise
             // a respawn that A doesn't give.
             spriteBatch.Draw(gameOverTexture, viewportRect, Color.White);
-            if (jeu.difficulty == 1 && jeu.boss_exists != 1 && jeu.persoControlle != 6)
+            if (jeu.difficulty == 1 && jeu.boss_exists != 1 && jeu.norespawn == false)
                 spriteBatch.DrawString(font, "Easy Mode: Press A to return to the last zone!", new Vector2(120, 403), Color.White);
             else if (jeu.boss_exists == 1 || jeu.norespawn == true)
                 spriteBatch.DrawString(font, "Boss Fight: Press A to return to the title screen!", new Vector2(95, 403), Color.White);

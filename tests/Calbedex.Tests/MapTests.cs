@@ -1,3 +1,5 @@
+using System;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Xunit;
 
@@ -53,7 +55,7 @@ namespace Calbedex.Tests
         [Fact]
         public void ALevelLoadsFromItsFileAndTheHeroStandsOnItsGround()
         {
-            for (int level = 8; level >= 1; level--)
+            for (int level = 9; level >= 1; level--)
             {
                 Load(level);
                 Assert.True(Map.MaxX >= 20 * 32);
@@ -65,7 +67,7 @@ namespace Calbedex.Tests
 
             Input input = new Input();
             for (int i = 0; i < 30; i++)
-                Player.Update(player, jeu, input, fixture.Get<Animations>("playerAnimations"), fixture.Get<Sword>("sword"), content, plateformes, fixture.Get<Spikeballs[]>("spikeballs"), map, fixture.Get<Sword[]>("fireballs"), fixture.Get<Saw[]>("saws"), fixture.Get<FallingRocks[]>("rocks"), menu, fixture.Get<GameObject[]>("PNJ"), fixture.Get<Projectiles>("projectilesAction"), fixture.Get<Projectiles[]>("projectiles"), fixture.Get<Particles>("explosion"), new Microsoft.Xna.Framework.GameTime());
+                Player.Update(player, jeu, input, fixture.Get<Animations>("playerAnimations"), fixture.Get<Sword>("sword"), content, plateformes, fixture.Get<Spikeballs[]>("spikeballs"), map, fixture.Get<Sword[]>("fireballs"), fixture.Get<Saw[]>("saws"), fixture.Get<FallingRocks[]>("rocks"), menu, fixture.Get<GameObject[]>("PNJ"), fixture.Get<Projectiles>("projectilesAction"), fixture.Get<Projectiles[]>("projectiles"), fixture.Get<Particles>("explosion"), new GameTime());
 
             Assert.Equal(13 * 32 - 50f, player.y);
             Assert.True(player.onGround);
@@ -163,16 +165,21 @@ namespace Calbedex.Tests
             player.x = 68 * 32;
             Assert.Equal(1, map.doWarpDoors(player));
 
+            // Level 5: the stone behind door 33 closes the doors, and scene 30 further on opens them.
             Load(5);
             player.x = 28 * 32;
             Assert.Equal(0, map.doWarpDoors(player));
             Assert.Equal(33 * 32 + 16 - player.w / 2f, player.x);
-            jeu.closeDoors = true;
-            Step(player.x, player.y, 0, 0.9f);
+            Step(36 * 32, 366, 0, 0.9f);
+            Step(33 * 32 + 16 - player.w / 2f, 366, 0, 0.9f);
             Assert.Equal(0, map.doWarpDoors(player));
             Assert.Equal(33 * 32 + 16 - player.w / 2f, player.x);
+            Step(46 * 32, 366, 0, 0.9f);
+            Assert.True(jeu.onScript);
+            Assert.Equal(30, jeu.scriptnumber);
+            jeu.onScript = false;
             jeu.activeDoors = true;
-            Step(player.x, player.y, 0, 0.9f);
+            Step(33 * 32 + 16 - player.w / 2f, 366, 0, 0.9f);
             map.doWarpDoors(player);
             Assert.Equal(28 * 32 + 16 - player.w / 2f, player.x);
 
@@ -184,17 +191,78 @@ namespace Calbedex.Tests
             Assert.True(jeu.levelMax >= 2);
             Assert.Equal(2, Map.tileset);
 
-            Load(8);
+            Load(9);
             bool onMenu = menu.onMenu;
             int menuType = menu.menuType;
             map.changeLevel(jeu, player, content, fixture.Get<Sword>("sword"), fixture.Get<Animations>("playerAnimations"), fixture.Get<Lights>("lumiere"), fixture.Get<Projectiles>("projectilesAction"), fixture.Get<GameObject[]>("PNJ"), fixture.Get<CountDown>("countDown"), plateformes);
-            Assert.Equal(8, jeu.Level);
+            Assert.Equal(9, jeu.Level);
             Step(player.x, player.y, 0, 0.9f);
             Assert.True(menu.onMenu);
             Assert.Equal(Constantes.endMenu, menu.menuType);
             menu.onMenu = onMenu;
             menu.menuType = menuType;
             jeu.levelMax = levelMax;
+        }
+
+        // Spawns the level's boss through a drawn frame with the hero at x, then runs the boss's
+        // own update for the given frames, calling each after every frame.
+        void RunBoss(int level, float x, int frames, Action<GameObject> each)
+        {
+            Load(level);
+            player.x = x;
+            bool onMenu = menu.onMenu;
+            menu.onMenu = false;
+            fixture.Game.RunOneFrame();
+            menu.onMenu = onMenu;
+            GameObject[] boss = fixture.Get<GameObject[]>("boss");
+            Assert.Equal(1, jeu.boss_exists);
+            for (int i = 0; i < frames; i++)
+            {
+                jeu.coeurs = 3;
+                Boss.doBoss(jeu, boss, content, map, fixture.Get<Sword>("sword"), player, fixture.Get<Stars>("stars"), fixture.Get<GameObject[]>("enemies"), fixture.Get<Particles>("explosion"), new GameTime(), fixture.Get<Sword[]>("fireballs"));
+                each(boss[1]);
+            }
+            jeu.boss_exists = 0;
+        }
+
+        [Fact]
+        public void BossesStayInTheirArenasAndComeWithinReach()
+        {
+            // Boss 2 bobs down to the floor of its closed arena and never passes its right wall.
+            float right = 0, bottom = 0;
+            RunBoss(3, 600, 1200, b => { right = Math.Max(right, b.x + b.w); bottom = Math.Max(bottom, b.y + b.h); });
+            Assert.Equal(2, jeu.boss_type);
+            Assert.True(right <= 14 * 32);
+            Assert.Equal(13 * 32f, bottom);
+
+            // Boss 3 jumps whenever the hero is in the air, and its arena walls still hold it.
+            float left = 9999, top = 9999;
+            right = 0;
+            RunBoss(5, 70 * 32, 900, b =>
+            {
+                left = Math.Min(left, b.x);
+                right = Math.Max(right, b.x + b.w);
+                top = Math.Min(top, b.y);
+                b.timer2 = Environment.TickCount - 2000;
+                player.onGround = false;
+            });
+            Assert.Equal(3, jeu.boss_type);
+            Assert.True(top < 13 * 32 - 50 - 100);
+            Assert.True(left >= 72 * 32 && right <= 89 * 32);
+
+            // Boss 4 has a level of one screen: the camera stays put, so its four parts stay
+            // drawn and it fires volley after volley.
+            int volleys = 0, fewest = 99, parts = 0;
+            RunBoss(7, 560, 400, b =>
+            {
+                Map.doScrolling(player);
+                if (jeu.boss_parts > parts + 1) volleys++;
+                parts = jeu.boss_parts;
+                fewest = Math.Min(fewest, parts);
+            });
+            Assert.Equal(0, Map.startX);
+            Assert.True(fewest >= 4);
+            Assert.True(volleys >= 3);
         }
 
         [Fact]

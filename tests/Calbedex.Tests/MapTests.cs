@@ -205,7 +205,7 @@ namespace Calbedex.Tests
         }
 
         // Spawns the level's boss through a drawn frame with the hero at x, then runs the boss's
-        // own update for the given frames, calling each after every frame.
+        // own update for the given frames (the hero kept alive), calling each after every frame.
         void RunBoss(int level, float x, int frames, Action<GameObject> each)
         {
             Load(level);
@@ -235,7 +235,8 @@ namespace Calbedex.Tests
             Assert.True(right <= 14 * 32);
             Assert.Equal(13 * 32f, bottom);
 
-            // Boss 3 jumps whenever the hero is in the air, and its arena walls still hold it.
+            // Boss 3 jumps whenever the hero is in the air (timer2 is set back past its 1.5 s wait
+            // each frame), and its arena walls still hold it.
             float left = 9999, top = 9999;
             right = 0;
             RunBoss(5, 70 * 32, 900, b =>

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
@@ -36,7 +37,7 @@ namespace Calbedex
 			timer = timer - gameTime.ElapsedGameTime.TotalMilliseconds;
 			
 			// The final 300 ms spawn 20 explosions and sounds every frame, spread over one screen
-			// from the map origin.
+			// from the map origin. A sound past the platform's free voices is skipped.
 			if(timer < 30*10)
 			{
 				Random alea = new Random();
@@ -49,7 +50,7 @@ namespace Calbedex
 					b = alea.Next(480);
 					
 					explosion.AddExplosion(Map.startX + a, Map.startY + b, 8, 30f, 1000f, gameTime);
-					if(jeu.son == 1) jeu.destroy_sound.Play();
+					if(jeu.son == 1) try { jeu.destroy_sound.Play(); } catch(InstancePlayLimitException) { }
 				}
 			}
 			

@@ -551,7 +551,7 @@ namespace Calbedex
                         jeu.isHealing = true;
                         jeu.coeurs = jeu.coeursMax;
                         if (jeu.son == 1)
-                            jeu.heart_sound.Play();
+                            try { jeu.heart_sound.Play(); } catch (InstancePlayLimitException) { }
 
                     }
                     else
@@ -683,8 +683,10 @@ namespace Calbedex
             // Music is stopped only when sound is enabled, so muted play leaves MediaPlayer alone.
             if (jeu.son == 1)
                 MediaPlayer.Stop();
+            // The countdown's last frames can leave no voice free for the death and resurrection
+            // sounds; they are skipped then.
             if (jeu.son == 1)
-                jeu.death_sound.Play();
+                try { jeu.death_sound.Play(); } catch (InstancePlayLimitException) { }
         }
 
 
@@ -1296,7 +1298,7 @@ namespace Calbedex
                         jeu.isHealing = true;
                         jeu.coeurs = jeu.coeursMax;
                         if (jeu.son == 1)
-                            jeu.heart_sound.Play();
+                            try { jeu.heart_sound.Play(); } catch (InstancePlayLimitException) { }
 
                     }
                     else

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Xunit;
@@ -239,7 +241,7 @@ namespace Calbedex.Tests
             // each frame), and its arena walls still hold it.
             float left = 9999, top = 9999;
             right = 0;
-            RunBoss(5, 70 * 32, 900, b =>
+            RunBoss(5, 94 * 32, 900, b =>
             {
                 left = Math.Min(left, b.x);
                 right = Math.Max(right, b.x + b.w);
@@ -249,7 +251,7 @@ namespace Calbedex.Tests
             });
             Assert.Equal(3, jeu.boss_type);
             Assert.True(top < 13 * 32 - 50 - 100);
-            Assert.True(left >= 72 * 32 && right <= 89 * 32);
+            Assert.True(left >= 96 * 32 && right <= 113 * 32);
 
             // Boss 4 has a level of one screen: the camera stays put, so its four parts stay
             // drawn and it fires volley after volley.
@@ -264,6 +266,36 @@ namespace Calbedex.Tests
             Assert.Equal(0, Map.startX);
             Assert.True(fewest >= 4);
             Assert.True(volleys >= 3);
+        }
+
+        [Fact]
+        public void NoPitWaterLavaOrSpikesLieWithinABossTilesWindow()
+        {
+            // A death there would end the run as a boss fight's does: a drawn frame with the hero
+            // at either edge of such a column must spawn no boss.
+            for (int level = 1; level <= 9; level++)
+            {
+                string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Content", "Levels", "level" + level + ".txt"));
+                int first = Array.IndexOf(lines, "layer 1") + 1;
+                int[][] rows = lines.Skip(first).TakeWhile(l => !l.StartsWith("layer")).Select(l => l.Split(' ').Select(int.Parse).ToArray()).ToArray();
+                for (int x = 0; x < rows[0].Length; x++)
+                {
+                    if (rows.Any(r => r[x] >= 1 && r[x] <= 40) && !rows.Any(r => r[x] >= 87 && r[x] <= 92))
+                        continue;
+                    foreach (int edge in new[] { x * 32 - 39, x * 32 + 31 })
+                    {
+                        Load(level);
+                        player.x = edge;
+                        player.alive = true;
+                        bool onMenu = menu.onMenu;
+                        menu.onMenu = false;
+                        fixture.Game.RunOneFrame();
+                        menu.onMenu = onMenu;
+                        Assert.True(jeu.boss_exists == 0, "level " + level + ", column " + x);
+                    }
+                }
+            }
+            player.alive = true;
         }
 
         [Fact]

@@ -206,16 +206,23 @@ namespace Calbedex.Tests
             jeu.levelMax = levelMax;
         }
 
-        // Spawns the level's boss through a drawn frame with the hero at x, then runs the boss's
-        // own update for the given frames (the hero kept alive), calling each after every frame.
-        void RunBoss(int level, float x, int frames, Action<GameObject> each)
+        // Loads the level and runs one game frame, drawn, with the living hero at x.
+        void DrawnFrame(int level, float x)
         {
             Load(level);
             player.x = x;
+            player.alive = true;
             bool onMenu = menu.onMenu;
             menu.onMenu = false;
             fixture.Game.RunOneFrame();
             menu.onMenu = onMenu;
+        }
+
+        // Spawns the level's boss through a drawn frame with the hero at x, then runs the boss's
+        // own update for the given frames (the hero kept alive), calling each after every frame.
+        void RunBoss(int level, float x, int frames, Action<GameObject> each)
+        {
+            DrawnFrame(level, x);
             GameObject[] boss = fixture.Get<GameObject[]>("boss");
             Assert.Equal(1, jeu.boss_exists);
             for (int i = 0; i < frames; i++)
@@ -284,13 +291,7 @@ namespace Calbedex.Tests
                         continue;
                     foreach (int edge in new[] { x * 32 - 39, x * 32 + 31 })
                     {
-                        Load(level);
-                        player.x = edge;
-                        player.alive = true;
-                        bool onMenu = menu.onMenu;
-                        menu.onMenu = false;
-                        fixture.Game.RunOneFrame();
-                        menu.onMenu = onMenu;
+                        DrawnFrame(level, edge);
                         Assert.True(jeu.boss_exists == 0, "level " + level + ", column " + x);
                     }
                 }

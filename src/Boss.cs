@@ -553,6 +553,7 @@ namespace Calbedex
                     boss[i].y = boss[jeu.boss_parts].y;
                     boss[i].state = boss[jeu.boss_parts].state;
                     boss[i].direction = boss[jeu.boss_parts].direction;
+                    boss[i].face = boss[jeu.boss_parts].face;
                     jeu.boss_parts--;
                 }
             }

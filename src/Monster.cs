@@ -470,6 +470,8 @@ namespace Calbedex
                         monster[i].h = monster[jeu.nombreMonstres - 1].h;
                         monster[i].timer = monster[jeu.nombreMonstres - 1].timer;
                         monster[i].onGround = monster[jeu.nombreMonstres - 1].onGround;
+                        monster[i].PV = monster[jeu.nombreMonstres - 1].PV;
+                        monster[i].projectileTimer = monster[jeu.nombreMonstres - 1].projectileTimer;
                         // The sprite and frame count are rebuilt because the slot may now hold
                         // another type.
                         changeAnimation(monster[i],jeu);

@@ -204,8 +204,8 @@ namespace Calbedex
                     Map.checkMonsterToMap(PNJ[i], jeu, Content, stars);
                 }
 
-                // Removal copies the last villager into slot i to keep slots packed. Dialogue and
-                // shop fields are not among the copied fields.
+                // Removal copies the last villager, with its dialogue and shop, into slot i to keep
+                // slots packed.
                 if (PNJ[i].thinkTime > 0)
                 {
                     PNJ[i].thinkTime--;
@@ -227,6 +227,9 @@ namespace Calbedex
                         PNJ[i].h = PNJ[jeu.nombrePNJ - 1].h;
                         PNJ[i].timer = PNJ[jeu.nombrePNJ - 1].timer;
                         PNJ[i].onGround = PNJ[jeu.nombrePNJ - 1].onGround;
+                        PNJ[i].dialogue = PNJ[jeu.nombrePNJ - 1].dialogue;
+                        PNJ[i].shop = PNJ[jeu.nombrePNJ - 1].shop;
+                        PNJ[i].shopType = PNJ[jeu.nombrePNJ - 1].shopType;
                         changeAnimation(PNJ[i], jeu);
                         jeu.nombrePNJ--;
                     }

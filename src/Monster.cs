@@ -432,13 +432,24 @@ namespace Calbedex
                     if (jeu.invincible == 0)
                     {
                         jeu.invincible = 1;
-                        jeu.coeurs--;
+                        if (jeu.inVehicle)
+                            jeu.VehicleLife--;
+                        else
+                            jeu.coeurs--;
                         if (jeu.son == 1)
                             jeu.hurt_sound.Play();
                         if (jeu.vibrations)
                             jeu.AddVibrations(5, 20);
                         jeu.bonusTime = Environment.TickCount;
-                        if (jeu.coeurs <= 0)
+                        if (jeu.inVehicle)
+                        {
+                            if (jeu.VehicleLife <= 0)
+                            {
+                                jeu.VehicleLife = 0;
+                                player.thinkTime = 1;
+                            }
+                        }
+                        else if (jeu.coeurs <= 0)
                         {
                             jeu.coeurs = 0;
                             player.thinkTime = 1;

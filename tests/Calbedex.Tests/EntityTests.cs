@@ -88,5 +88,22 @@ namespace Calbedex.Tests
             Assert.Equal(x + 10, boss[2].x);
             jeu.boss_exists = 0;
         }
+
+        [Fact]
+        public void LandingOnASpikedMonsterInAVehicleCostsVehicleLifeNotHearts()
+        {
+            // A type-4 monster, which jumps once it has landed, stays down this frame.
+            Monster.initMonster(jeu, enemies, content, 0, 20 * 32, 12 * 32, 4);
+            enemies[0].onGround = false;
+            jeu.inVehicle = true;
+            jeu.VehicleLife = 3;
+            player.x = enemies[0].x;
+            player.y = enemies[0].y - player.h + 8;
+            DoMonsters();
+            jeu.inVehicle = false;
+
+            Assert.Equal(2, jeu.VehicleLife);
+            Assert.Equal(3, jeu.coeurs);
+        }
     }
 }

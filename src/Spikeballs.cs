@@ -29,10 +29,10 @@ namespace Calbedex
             int x, int y, int type)
         {
             // The counter is raised before use, so slot 0 is never filled and the first ball goes
-            // in slot 1; past 24 the count still grows but nothing is written.
-            jeu.nombreSpikeballs += 1;
-            if (jeu.nombreSpikeballs < 25)
+            // in slot 1; past 24 nothing is added.
+            if (jeu.nombreSpikeballs < 24)
             {
+                jeu.nombreSpikeballs += 1;
                 spikeball[jeu.nombreSpikeballs].beginX = spikeball[jeu.nombreSpikeballs].x = x;
                 spikeball[jeu.nombreSpikeballs].beginY = spikeball[jeu.nombreSpikeballs].y = y;  
                 spikeball[jeu.nombreSpikeballs].type = type;

@@ -16,7 +16,7 @@ namespace Calbedex.Tests
             jeu = fixture.Get<Gestion>("jeu");
             plateformes = fixture.Get<Plateformes[]>("plateformes");
             player = fixture.Get<GameObject>("player");
-            jeu.nombrePlateformes = jeu.nombreSaws = 0;
+            jeu.nombrePlateformes = jeu.nombreSaws = jeu.nombreSpikeballs = 0;
             Map.startX = Map.startY = 0;
         }
 
@@ -92,13 +92,16 @@ namespace Calbedex.Tests
         public void InitsStopAtTheLastSlotSoTheLoopsStayInTheArrays()
         {
             Saw[] saws = fixture.Get<Saw[]>("saws");
+            Spikeballs[] spikeballs = fixture.Get<Spikeballs[]>("spikeballs");
             for (int i = 0; i < 60; i++)
             {
                 Plateformes.initPlateforme(jeu, plateformes, 0, 0, 62);
                 Saw.initSaws(jeu, saws, 0, 0, 162);
+                Spikeballs.initSpikeballs(jeu, spikeballs, 0, 0, 1);
             }
             Assert.Equal(49, jeu.nombrePlateformes);
             Assert.Equal(24, jeu.nombreSaws);
+            Assert.Equal(24, jeu.nombreSpikeballs);
             Frames(1);
             Saw.doSaws(jeu, saws, null);
         }

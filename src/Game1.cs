@@ -1168,14 +1168,19 @@ namespace Calbedex
                 XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
 
                 //now write the save out to the file
-                serializer.Serialize(fileStream, data);
+                try
+                {
+                    serializer.Serialize(fileStream, data);
+                }
+                finally
+                {
+                    //cleanup
+                    fileStream.Close();
 
-                //cleanup
-                fileStream.Close();
-
-                // The container must be disposed to commit the write, and before it is opened
-                // again on a later call.
-                container.Dispose();
+                    // The container must be disposed to commit the write, and before it is opened
+                    // again on a later call, even when the write failed.
+                    container.Dispose();
+                }
 
                 jeu.GameSaveRequested = false;
 
@@ -1300,12 +1305,18 @@ namespace Calbedex
                 //read the data from the file
                 XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
 
-                // A file that cannot be read throws here. Update swallows that, and the container
-                // stays open while the load is retried.
-                SaveGameData data = (SaveGameData)serializer.Deserialize(fileStream);
-
-                fileStream.Close();
-                container.Dispose();
+                // A file that cannot be read throws here. Update swallows that and the load is
+                // retried, so the file and the container are closed either way.
+                SaveGameData data;
+                try
+                {
+                    data = (SaveGameData)serializer.Deserialize(fileStream);
+                }
+                finally
+                {
+                    fileStream.Close();
+                    container.Dispose();
+                }
 
                 jeu.level1 = data.level1;
                 jeu.level2 = data.level2;

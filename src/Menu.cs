@@ -1319,10 +1319,9 @@ namespace Calbedex
                         // bottom right.
                         x = 640;
                         y = 480;
-                        // Slide 4 is always even, so the check in this branch always passes and
-                        // moves to slide 5. The return to the title here only runs if storyScreen
-                        // were above 4.
-                        if (storyScreen < 4)
+                        // Even slides are at most 4, so this branch always moves on to the next
+                        // slide; the story ends after slide 5, in the odd branch.
+                        if (storyScreen < 5)
                             storyScreen++;
                         else
                         {
@@ -1955,14 +1954,20 @@ namespace Calbedex
             //------AFFICHAGE DES BUTTONS-------
             if (jeu.langue == 1)
                 text = ": Play !";
+            else
+                text = ": Jouer !";
             spriteBatch.DrawString(font, text, new Vector2(65, 420), Color.Black);
 
             if (jeu.langue == 1)
                 text = ": Go Back";
+            else
+                text = ": Retour";
             spriteBatch.DrawString(font, text, new Vector2(270, 420), Color.Black);
 
             if (jeu.langue == 1)
                 text = ": Reset";
+            else
+                text = ": Effacer";
             spriteBatch.DrawString(font, text, new Vector2(465, 420), Color.Black);
 
             // The erase prompt is drawn over the slot list while jeu.sousMenu is true, and names

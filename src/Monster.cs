@@ -359,11 +359,12 @@ namespace Calbedex
                                     jeu.destroy_sound.Play();
                             }
                             // The hit fireball is removed by copying the last fireball into its
-                            // slot, so fireball order is not kept.
+                            // slot, so fireball order is not kept; that slot is checked next.
                             fireballs[j].x = fireballs[sword.nombreFireballs - 1].x;
                             fireballs[j].y = fireballs[sword.nombreFireballs - 1].y;
                             fireballs[j].direction = fireballs[sword.nombreFireballs - 1].direction;
                             sword.nombreFireballs--;
+                            j--;
                         }
                     }
                 }

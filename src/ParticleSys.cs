@@ -89,10 +89,13 @@ namespace Calbedex
                 {
                     frameTimer = 4;
                     currentFrame++;
-                    // Going inactive here stops the drawing on the next call, but the frame just
-                    // past the strip is still drawn once on this call.
+                    // Past the last frame the animation ends at once, so no frame outside the
+                    // strip is drawn.
                     if (currentFrame >= numberOfFrames)
+                    {
                         active = 0;
+                        return;
+                    }
                 }
 
                 Rectangle sourceRectangle = new Rectangle(currentFrame * w, 0, w, h);

@@ -318,7 +318,8 @@ namespace Calbedex
                     {
                         jeu.equipement.potions--;
                         jeu.coeurs = jeu.coeursMax;
-                        jeu.heart_sound.Play();
+                        if (jeu.son == 1)
+                            jeu.heart_sound.Play();
                         jeu.isHealing = true;
                     }
                 }
@@ -949,7 +950,8 @@ namespace Calbedex
                     {
                         jeu.equipement.potions--;
                         jeu.coeurs = jeu.coeursMax;
-                        jeu.heart_sound.Play();
+                        if (jeu.son == 1)
+                            jeu.heart_sound.Play();
                         jeu.isHealing = true;
                     }
                 }
@@ -1596,8 +1598,8 @@ namespace Calbedex
                 {
                     jeu.inVehicle = false;
                     jeu.persoControlle = 1;
-                    changeAnimation(playerAnimations.idle, player, 40);
                     explosion.AddExplosion(player.x + player.w / 2, player.y + player.h / 2, 8, 30, 1000, gameTime);
+                    changeAnimation(playerAnimations.idle, player, 40);
 
 
                 }
@@ -1811,7 +1813,8 @@ namespace Calbedex
                     {
                         jeu.equipement.potions--;
                         jeu.coeurs = jeu.coeursMax;
-                        jeu.heart_sound.Play();
+                        if (jeu.son == 1)
+                            jeu.heart_sound.Play();
                         jeu.isHealing = true;
                     }
                 }
@@ -2349,8 +2352,8 @@ namespace Calbedex
                 {
                     jeu.inVehicle = false;
                     jeu.persoControlle = 1;
-                    changeAnimation(playerAnimations.idle, player, 40);
                     explosion.AddExplosion(player.x + player.w / 2, player.y + player.h / 2, 8, 30, 1000, gameTime);
+                    changeAnimation(playerAnimations.idle, player, 40);
                 }
 
             }
@@ -2607,8 +2610,8 @@ namespace Calbedex
                 {
                     jeu.inVehicle = false;
                     jeu.persoControlle = 1;
-                    changeAnimation(playerAnimations.idle, player, 40);
                     explosion.AddExplosion(player.x + player.w / 2, player.y + player.h / 2, 8, 30, 1000, gameTime);
+                    changeAnimation(playerAnimations.idle, player, 40);
                     playerDeath(player, jeu, playerAnimations, sword);
 
                 }

@@ -122,10 +122,10 @@ namespace Calbedex
                     new Vector2(spikeball[i].w / 2, spikeball[i].h / 2),
                     1.0f, SpriteEffects.None, 0.0f);
 
-                // Rotation is in radians for SpriteBatch.Draw, so 30 is added to a radian angle
-                // and the 360 reset is not a full turn.
-                spikeball[i].rotation += 30f;
-                if (spikeball[i].rotation >= 360f)
+                // Rotation is in radians for SpriteBatch.Draw: 30 degrees a frame, reset after a
+                // full turn.
+                spikeball[i].rotation += MathHelper.ToRadians(30f);
+                if (spikeball[i].rotation >= MathHelper.TwoPi)
                     spikeball[i].rotation = 0f;
             }
         }

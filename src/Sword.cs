@@ -304,6 +304,7 @@ namespace Calbedex
                     fireballs[i].direction = fireballs[nombreFireballs - 1].direction;
 
                     nombreFireballs--;
+                    i--;
                 }
             }
 

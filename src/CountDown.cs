@@ -41,15 +41,15 @@ namespace Calbedex
 			if(timer < 30*10)
 			{
 				Random alea = new Random();
-				int a;
-				int b;
+				int dx;
+				int dy;
 				
 				for(int i=0; i<20; i++)
 				{
-					a = alea.Next(640);
-					b = alea.Next(480);
+					dx = alea.Next(640);
+					dy = alea.Next(480);
 					
-					explosion.AddExplosion(Map.startX + a, Map.startY + b, 8, 30f, 1000f, gameTime);
+					explosion.AddExplosion(Map.startX + dx, Map.startY + dy, 8, 30f, 1000f, gameTime);
 					if(jeu.son == 1) try { jeu.destroy_sound.Play(); } catch(InstancePlayLimitException) { }
 				}
 			}
@@ -99,15 +99,15 @@ namespace Calbedex
 				}
 			}
 			
-			int h;
+			int y;
 			// The timer sits lower when a boss is shown.
-			if(jeu.boss_exists == 1) h = 105;
-			else h = 90;
+			if(jeu.boss_exists == 1) y = 105;
+			else y = 90;
 			
 			string text = minute.ToString() + "m." + seconde.ToString() + "s.";
 			
-			Vector2 position = new Vector2(456, h+1);
-			Vector2 position2 = new Vector2(455, h);
+			Vector2 position = new Vector2(456, y+1);
+			Vector2 position2 = new Vector2(455, y);
 			
 			// A black copy one pixel right and down acts as a drop shadow behind the coloured
 			// text.

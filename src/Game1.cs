@@ -112,21 +112,21 @@ namespace Calbedex
             sword = new Sword(Content);
 
             fireballs = new Sword[10];
-            for (int i2 = 0; i2 < 10; ++i2)
-                fireballs[i2] = new Sword(Content);
+            for (int i = 0; i < 10; ++i)
+                fireballs[i] = new Sword(Content);
 
             projectilesAction = new Projectiles(Content);
             projectiles = new Projectiles[40];
-            for (int i2 = 0; i2 < 40; ++i2)
-                projectiles[i2] = new Projectiles(Content);
+            for (int i = 0; i < 40; ++i)
+                projectiles[i] = new Projectiles(Content);
 
             enemies = new GameObject[50];
-            for (int i2 = 0; i2 < 50; ++i2)
-                enemies[i2] = new GameObject(playerAnimations, 25);
+            for (int i = 0; i < 50; ++i)
+                enemies[i] = new GameObject(playerAnimations, 25);
 
             boss = new GameObject[20];
-            for (int i2 = 0; i2 < 20; ++i2)
-                boss[i2] = new GameObject(playerAnimations, 25);
+            for (int i = 0; i < 20; ++i)
+                boss[i] = new GameObject(playerAnimations, 25);
 
             map = new Map(jeu, Content);
             input = new Input();
@@ -139,33 +139,33 @@ namespace Calbedex
             stars = new Stars(Content);
 
             plateformes = new Plateformes[50];
-            for (int i2 = 0; i2 < 50; ++i2)
-                plateformes[i2] = new Plateformes();
+            for (int i = 0; i < 50; ++i)
+                plateformes[i] = new Plateformes();
 
             spikeballs = new Spikeballs[25];
-            for (int i2 = 0; i2 < 25; ++i2)
-                spikeballs[i2] = new Spikeballs(Content);
+            for (int i = 0; i < 25; ++i)
+                spikeballs[i] = new Spikeballs(Content);
 
             saws = new Saw[25];
-            for (int i2 = 0; i2 < 25; ++i2)
-                saws[i2] = new Saw();
+            for (int i = 0; i < 25; ++i)
+                saws[i] = new Saw();
 
             rocks = new FallingRocks[60];
-            for (int i2 = 0; i2 < 60; ++i2)
-                rocks[i2] = new FallingRocks();
+            for (int i = 0; i < 60; ++i)
+                rocks[i] = new FallingRocks();
 
             scores = new Scores[3];
-            for (int i2 = 0; i2 <= 2; ++i2)
-                scores[i2] = new Scores();
+            for (int i = 0; i <= 2; ++i)
+                scores[i] = new Scores();
 
             PNJaction = new PNJ();
             PNJ = new GameObject[6];
-            for (int i2 = 0; i2 < 6; ++i2)
-                PNJ[i2] = new GameObject(playerAnimations, 25);
+            for (int i = 0; i < 6; ++i)
+                PNJ[i] = new GameObject(playerAnimations, 25);
 
             piece = new GameObject[40];
-            for (int i2 = 0; i2 < 40; ++i2)
-                piece[i2] = new GameObject(playerAnimations, 25);
+            for (int i = 0; i < 40; ++i)
+                piece[i] = new GameObject(playerAnimations, 25);
 
             viewportRect = new Rectangle(0, 0, graphics.GraphicsDevice.Viewport.Width, graphics.GraphicsDevice.Viewport.Height);
             Player.initPlayer(Content, jeu, player, sword, playerAnimations, lumiere);
@@ -178,8 +178,8 @@ namespace Calbedex
             greenSmokeTexture = Content.Load<Texture2D>("Lights//greensmoke");
             lavaSmokeTexture = Content.Load<Texture2D>("Lights//lavasmoke");
             SmokeEmitters = new SimpleGameObject[120];
-            for (int i2 = 0; i2 < 120; ++i2)
-                SmokeEmitters[i2] = new SimpleGameObject();
+            for (int i = 0; i < 120; ++i)
+                SmokeEmitters[i] = new SimpleGameObject();
 
             lumiere = new Lights(Content);
             script = new Script();
@@ -715,7 +715,7 @@ namespace Calbedex
 
 
         /// <summary>
-        /// Draws map layer 2, the smoke chosen by NewVar1 (1 lava, 2 green), layer 1, then the
+        /// Draws map layer 2, the smoke chosen by smokeType (1 lava, 2 green), layer 1, then the
         /// entities. Layer 3 is drawn later in DrawGame2 so it sits above the lights.
         /// </summary>
         public void DrawGame(GameTime gameTime)
@@ -725,10 +725,10 @@ namespace Calbedex
             
             map.DrawMap(spriteBatch, viewportRect, 2, jeu, enemies, Content, plateformes, spikeballs, boss, player, lumiere, PNJ, PNJaction, saws, rocks, vehicule, smoke, SmokeEmitters);
             
-            if (jeu.NewVar1 == 1)
+            if (jeu.smokeType == 1)
                 smoke.DrawSmoke(spriteBatch, lavaSmokeTexture, map);
             else
-                if (jeu.NewVar1 == 2)
+                if (jeu.smokeType == 2)
                     smoke.DrawSmoke(spriteBatch, greenSmokeTexture, map);
 
             map.DrawMap(spriteBatch, viewportRect, 1, jeu, enemies, Content, plateformes, spikeballs, boss, player, lumiere, PNJ, PNJaction, saws, rocks, vehicule, smoke, SmokeEmitters);
@@ -812,7 +812,7 @@ namespace Calbedex
             projectilesAction.drawProjectiles(spriteBatch, jeu, map.GetstartX(), map.GetstartY(), projectiles);
             jeu.drawSplash(spriteBatch, map.GetstartX(), map.GetstartY());
 
-            if (jeu.NewVar1 == 0)
+            if (jeu.smokeType == 0)
                 smoke.DrawSmoke(spriteBatch, smokeTexture, map);
         }
 

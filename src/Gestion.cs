@@ -269,7 +269,7 @@ namespace Calbedex
         public int PNJshopType6;
 
         public int vehicleType;
-        public int NewVar1;
+        public int smokeType;
         public int NewVar2;
         public int NewVar3;
         public int NewVar4;
@@ -545,8 +545,8 @@ namespace Calbedex
             vehicleType = 1;
 
 
-            //NewVar1
-            NewVar1 = NewVar2 = NewVar3 = NewVar4 = NewVar5 = 0;
+            //smokeType
+            smokeType = NewVar2 = NewVar3 = NewVar4 = NewVar5 = 0;
 
             //images du bouton A
             Abutton = Content.Load<Texture2D>("Gestion//Abutton");
@@ -837,22 +837,22 @@ namespace Calbedex
 
              if (inVehicle)
              {
-                 string a;
+                 string texte;
                  Vector2 size;
-                 a = "Power";
+                 texte = "Power";
                  // Half the measured width is subtracted from 320, so the word is centred on x
                  // 320.
-                 size = font.MeasureString(a) / 2;
-                 spriteBatch.DrawString(font, a, new Vector2((float)320-size.X, 42), new Color(0, 0, 0)); //Color.Black
-                 spriteBatch.DrawString(font, a, new Vector2((float)320-size.X+2, 40), new Color(245, 245, 245)); //Color.WhiteSmoke
+                 size = font.MeasureString(texte) / 2;
+                 spriteBatch.DrawString(font, texte, new Vector2((float)320-size.X, 42), new Color(0, 0, 0)); //Color.Black
+                 spriteBatch.DrawString(font, texte, new Vector2((float)320-size.X+2, 40), new Color(245, 245, 245)); //Color.WhiteSmoke
                  spriteBatch.Draw(Ybutton, new Vector2(450, 30), Color.White);
 
                  // persoControlle 9 gets a different hint text next to the Y button than every
                  // other character.
-                 if (persoControlle == 9) a = "+down: land!";
-                 else a = "to exit!";
-                 spriteBatch.DrawString(font, a, new Vector2(487, 32), Color.Black);
-                 spriteBatch.DrawString(font, a, new Vector2(485, 30), Color.WhiteSmoke);
+                 if (persoControlle == 9) texte = "+down: land!";
+                 else texte = "to exit!";
+                 spriteBatch.DrawString(font, texte, new Vector2(487, 32), Color.Black);
+                 spriteBatch.DrawString(font, texte, new Vector2(485, 30), Color.WhiteSmoke);
 
                  //barres de vie (pour WIWI et Wagon)
                  if (VehicleLife != 0)
@@ -1049,7 +1049,7 @@ namespace Calbedex
         public void doPiece(Gestion jeu, GameObject[] piece, ContentManager Content, Map map, GameObject player, Stars stars)
         {
             int i = 0;
-            int b;
+            int maxOr;
             while (i < jeu.nombrePieces)
             {
                 // thinkTime 0 marks a live coin; a positive value marks a coin that has been
@@ -1063,9 +1063,9 @@ namespace Calbedex
                         // The upper bound is the level rounded down to a multiple of 10, with a
                         // floor of 10. Random.Next excludes its upper bound, so levels 1 to 19
                         // give 1 to 9 gold, and level 25 gives 1 to 19.
-                        b = ((jeu.Level / 10) * 10);
-                        if (b < 10) b = 10;
-                        gold += random.Next(1, b); // on obtient de l'or en fonction du niveau
+                        maxOr = ((jeu.Level / 10) * 10);
+                        if (maxOr < 10) maxOr = 10;
+                        gold += random.Next(1, maxOr); // on obtient de l'or en fonction du niveau
                         if (jeu.son == 1) jeu.click_sound.Play();
                         // The money bag raises the gold cap from 1000 to 10000. The cap is applied
                         // right after each pickup, so gold never stays above it.

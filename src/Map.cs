@@ -49,13 +49,13 @@ namespace Calbedex
             Array.Clear(tiles, 0, tiles.Length);
             largeur = hauteur = scriptNiveau = scriptGlobalSuivant = 0;
             scriptsGlobaux = new int[0];
-            jeu.NewVar1 = jeu.vehicleType = meteoNiveau = 0;
+            jeu.smokeType = jeu.vehicleType = meteoNiveau = 0;
             for (int slot = 1; slot <= 6; slot++)
                 setPNJ(jeu, slot, 1, 1, 0, 1);
             int couche = 0, ligne = 0, debutX = 2, debutY = 12;
 
             // One setting a line, "name values": tileset, background, weather, music, start COLUMN
-            // ROW (the tile the hero's feet stand in), smoke (jeu.NewVar1), vehicle
+            // ROW (the tile the hero's feet stand in), smoke (jeu.smokeType), vehicle
             // (jeu.vehicleType), script (scene of the script tiles 152), scriptGlobal N... (the
             // global scripts that tiles 164 start, in the order the player touches them), pnj SLOT
             // TYPE DIALOGUE SHOP SHOPTYPE. Then "layer 1", "layer 2" and "layer 3", each followed by
@@ -83,7 +83,7 @@ namespace Calbedex
                     case "weather": meteoNiveau = v[1]; break;
                     case "music": musiqueNiveau = v[1]; break;
                     case "start": debutX = v[1]; debutY = v[2]; break;
-                    case "smoke": jeu.NewVar1 = v[1]; break;
+                    case "smoke": jeu.smokeType = v[1]; break;
                     case "vehicle": jeu.vehicleType = v[1]; break;
                     case "script": scriptNiveau = v[1]; break;
                     case "scriptGlobal": scriptsGlobaux = v[1..]; break;

@@ -158,10 +158,10 @@ namespace Calbedex
 					if (ran.Next(10) > 5) p.Position.X = p.Position.X + ran.Next(5);
 					else p.Position.X = p.Position.X - ran.Next(5);
 					
-					float tempx = 1.0f - relAge;
+					float invAge = 1.0f - relAge;
 					// Colour and alpha fall together, e.g. at half age all four channels are 0.5,
 					// fading with premultiplied alpha.
-					p.ModColor = new Color(new Vector4(tempx,tempx,tempx,tempx));
+					p.ModColor = new Color(new Vector4(invAge,invAge,invAge,invAge));
 					
 					Vector2 posDif = p.Position - p.OriginalPosition;
 					float Dist = posDif.Length();

@@ -196,12 +196,12 @@ namespace Calbedex
         /// </summary>
         public void createFireBall(Gestion jeu, GameObject player, Sword[] fireballs)
         {
-            int p;
+            int limite;
             if (jeu.persoControlle == 6 || jeu.persoControlle == 7 || jeu.persoControlle == 8 || jeu.persoControlle == 9)
-                p = 4;
-            else p = 3;
+                limite = 4;
+            else limite = 3;
             // When the limit is reached the shot is dropped silently.
-            if (nombreFireballs < p)
+            if (nombreFireballs < limite)
             {
                 // The sound timer keeps rapid shots from replaying the sound more often than once
                 // per 10 counts of fireBallSoundTimer.

@@ -232,7 +232,7 @@ namespace Calbedex
                     else if (boss[i].direction == 5) boss[i].y -= 3f;
                     else if (boss[i].direction == 6) boss[i].y -= 4f;
 
-                    boss[i].y += (float)Math.Sin((double)(boss[i].x / 6f));
+                    boss[i].y += (float)Math.Sin(boss[i].x / 6f);
                 }
 
                 for (int i = 2; i <= jeu.boss_parts; i++)

@@ -843,8 +843,8 @@ namespace Calbedex
                  // Half the measured width is subtracted from 320, so the word is centred on x
                  // 320.
                  size = font.MeasureString(texte) / 2;
-                 spriteBatch.DrawString(font, texte, new Vector2((float)320-size.X, 42), new Color(0, 0, 0)); //Color.Black
-                 spriteBatch.DrawString(font, texte, new Vector2((float)320-size.X+2, 40), new Color(245, 245, 245)); //Color.WhiteSmoke
+                 spriteBatch.DrawString(font, texte, new Vector2(320-size.X, 42), Color.Black);
+                 spriteBatch.DrawString(font, texte, new Vector2(320-size.X+2, 40), Color.WhiteSmoke);
                  spriteBatch.Draw(Ybutton, new Vector2(450, 30), Color.White);
 
                  // persoControlle 9 gets a different hint text next to the Y button than every
@@ -862,7 +862,7 @@ namespace Calbedex
                      // and the units sit at 296, 312 and 328.
                      for (i = 0; i <= VehicleLife - 1; i++)
                      {
-                         spriteBatch.Draw(HPvehicule, new Vector2((float)(320 - (HPvehicule.Width * VehicleLife) / 2 + i * HPvehicule.Width), 70), Color.White);
+                         spriteBatch.Draw(HPvehicule, new Vector2(320 - (HPvehicule.Width * VehicleLife) / 2 + i * HPvehicule.Width, 70), Color.White);
                      }
                  }
 
@@ -880,7 +880,7 @@ namespace Calbedex
                  // Starting at 1 means a bar of 0 units draws nothing.
                  for (i = 1; i <= longueurBarre; i++)
                  {
-                     spriteBatch.Draw(BossUnit, new Vector2((float)467+i, 95), Color.White);
+                     spriteBatch.Draw(BossUnit, new Vector2(467+i, 95), Color.White);
                  }
              }
         }

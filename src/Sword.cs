@@ -269,7 +269,6 @@ namespace Calbedex
         public void doFireballs(Gestion jeu, int startX, int startY, Sword[] fireballs)
         {
             int i;
-            double n;
 
             for ( i = 0 ; i < nombreFireballs ; i++)
             {
@@ -289,9 +288,8 @@ namespace Calbedex
                 // sinus
                 if (jeu.persoControlle == 3)
                 {
-                    n = fireballs[i].x;
-                    double conv = (double)fireballs[i].y;
-                    conv += -10 * System.Math.Sin((double)n / 8.0);
+                    double conv = fireballs[i].y;
+                    conv += -10 * System.Math.Sin(fireballs[i].x / 8.0);
                     fireballs[i].y = (int)conv;
                 }
 

@@ -74,8 +74,8 @@ namespace Calbedex
         public void drawPhares(SpriteBatch spriteBatch, GameObject player)
         {
             if (player.face == 0)
-                spriteBatch.Draw(phares, new Vector2((float)player.x - voiture.Width - Map.startX, (float)player.y - Map.startY), Color.White);
-            else spriteBatch.Draw(phares, new Vector2((float)player.x + voiture.Width - Map.startX, (float)player.y - Map.startY), new Rectangle(0, 0, voiture.Width, voiture.Height), Color.White, 0, Vector2.Zero, 1, SpriteEffects.FlipHorizontally, 0);
+                spriteBatch.Draw(phares, new Vector2(player.x - voiture.Width - Map.startX, player.y - Map.startY), Color.White);
+            else spriteBatch.Draw(phares, new Vector2(player.x + voiture.Width - Map.startX, player.y - Map.startY), new Rectangle(0, 0, voiture.Width, voiture.Height), Color.White, 0, Vector2.Zero, 1, SpriteEffects.FlipHorizontally, 0);
         }
         public void doVehicule(Gestion jeu, GameObject player)
         {

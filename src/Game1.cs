@@ -274,7 +274,7 @@ namespace Calbedex
                 if (!menu.onMenu)
                 {
                     menu.onMenu = true;
-                    menu.menuType = 4;
+                    menu.menuType = Constantes.pauseMenu;
                 }
             }
             
@@ -355,12 +355,12 @@ namespace Calbedex
                 bloom.Visible = false;
                 HandleInput();
 
-                if (menu.menuType == 9)
+                if (menu.menuType == Constantes.logoMenu)
                 {
                     bloom.Visible = true;
                     doLogoMenu();
                 }
-                else if (menu.menuType == 1)
+                else if (menu.menuType == Constantes.startMenu)
                 {
                     countDown.isActive = false;
                     menu.doStartMenu(input, jeu, map, player, Content, sword, playerAnimations, controllingPlayer, lumiere, projectilesAction, PNJ, graphics, smoke, SmokeEmitters);
@@ -368,34 +368,34 @@ namespace Calbedex
                     smoke.UpdateSmoke(gameTime);
                     titleScreenUpdate();
                 }
-                else if (menu.menuType == 10)
+                else if (menu.menuType == Constantes.chooseDifficultyMenu)
                     menu.doChooseDifficultyMenu(input, jeu, map, player, Content, sword, playerAnimations, controllingPlayer, lumiere, projectilesAction, PNJ, countDown, plateformes);
-                else if (menu.menuType == 8)
+                else if (menu.menuType == Constantes.chooseLevelMenu)
                     menu.doChooseLevelMenu(input, jeu, map, player, Content, sword, playerAnimations, lumiere, projectilesAction, PNJ, countDown, plateformes);
-                else if (menu.menuType == 4)
+                else if (menu.menuType == Constantes.pauseMenu)
                     menu.doPauseMenu(input, jeu, map, player, Content);
-                else if (menu.menuType == 3)
+                else if (menu.menuType == Constantes.creditsMenu)
                     menu.doCreditsMenu(input, jeu, Content);
-                else if (menu.menuType == 2)
+                else if (menu.menuType == Constantes.optionsMenu)
                     menu.doOptionsMenu(input, jeu, Content, graphics);
-                else if (menu.menuType == 5)
+                else if (menu.menuType == Constantes.gameOverMenu)
                     menu.doGameOverMenu(input, jeu, Content, map, player, sword, playerAnimations, lumiere, projectilesAction, PNJ, countDown, plateformes);
-                else if (menu.menuType == 6)
+                else if (menu.menuType == Constantes.storyMenu)
                     menu.doStoryMenu(input, jeu, Content);
-                else if (menu.menuType == 7)
+                else if (menu.menuType == Constantes.endMenu)
                     menu.doEndMenu(input, jeu, Content);
-                else if (menu.menuType == 12)
+                else if (menu.menuType == Constantes.selectFileMenu)
                 {
                     if (jeu.sousMenu)
                         menu.doWarningMenu(input, jeu, map, player, Content, sword, playerAnimations, controllingPlayer, lumiere, projectilesAction);
                     else
                         menu.doSelectFileMenu(input, jeu, map, player, Content, sword, playerAnimations, controllingPlayer, lumiere, projectilesAction, PNJ, plateformes);
                 }
-                else if (menu.menuType == 13)
+                else if (menu.menuType == Constantes.shopMenu)
                     dialogues.doShop(input, jeu, menu);
-                else if (menu.menuType == 14)
+                else if (menu.menuType == Constantes.saveMenu)
                     menu.doSaveMenu(input, jeu);
-                else if (menu.menuType == 15)
+                else if (menu.menuType == Constantes.resumeMenu)
                     menu.doResumeMenu(input, jeu, Content);
             }
             else
@@ -425,7 +425,7 @@ namespace Calbedex
             if (input.start && !menu.onMenu)
             {
                 menu.onMenu = true;
-                menu.menuType = 4;
+                menu.menuType = Constantes.pauseMenu;
                 menu.initialisation = false;
             }
             else
@@ -501,7 +501,7 @@ namespace Calbedex
                     else
                     {
                         menu.onMenu = true;
-                        menu.menuType = 5;
+                        menu.menuType = Constantes.gameOverMenu;
                     }
                 }
             }
@@ -583,8 +583,8 @@ namespace Calbedex
                 previousGamePadState = GamePad.GetState(controllingPlayer);
                 System.Diagnostics.Debug.WriteLine("PlayerIndex du Menu = " + controllingPlayer);
                 menu.menuTempo = 15;
-                menu.menuType = 1;
-                menu.previousMenuType = 9;
+                menu.menuType = Constantes.startMenu;
+                menu.previousMenuType = Constantes.logoMenu;
                 menu.initialisation = false;
                 menu.storyTimer = 800;
                 // Asks for a storage device and a load once the logo is confirmed. Update opens
@@ -618,9 +618,9 @@ namespace Calbedex
 
             if (menu.onMenu)
             {
-                if (menu.menuType == 9)
+                if (menu.menuType == Constantes.logoMenu)
                     menu.drawLogoMenu(map, spriteBatch, viewportRect, font, jeu);
-                else if (menu.menuType == 1)
+                else if (menu.menuType == Constantes.startMenu)
                 {
                     Map.backgroundNumber = 10;
                     map.drawBackground(viewportRect, jeu, spriteBatch);
@@ -629,11 +629,11 @@ namespace Calbedex
                     smoke.DrawSmoke(spriteBatch, smokeTexture, map);
                     menu.drawStartMenu(map, spriteBatch, viewportRect, Bigfont, font, jeu, controllingPlayer);
                 }
-                else if (menu.menuType == 10)
+                else if (menu.menuType == Constantes.chooseDifficultyMenu)
                     menu.drawChooseDifficultyMenu(map, spriteBatch, viewportRect, font, jeu, controllingPlayer);
-                else if (menu.menuType == 8)
+                else if (menu.menuType == Constantes.chooseLevelMenu)
                     menu.drawChooseLevelMenu(map, spriteBatch, viewportRect, font, jeu, scores);
-                else if (menu.menuType == 4)
+                else if (menu.menuType == Constantes.pauseMenu)
                 {
                     // Pause (4) and save (14) draw the frozen game under the menu without the
                     // additive light pass.
@@ -641,37 +641,37 @@ namespace Calbedex
                     DrawGame2();
                     menu.drawPauseMenu(spriteBatch, viewportRect, Bigfont, jeu, font);
                 }
-                else if (menu.menuType == 3)
+                else if (menu.menuType == Constantes.creditsMenu)
                 {
                     Map.backgroundNumber = 12;
                     map.drawBackground(viewportRect, jeu, spriteBatch);
                     menu.drawCreditsMenu(viewportRect, spriteBatch, jeu);
                 }
-                else if (menu.menuType == 2)
+                else if (menu.menuType == Constantes.optionsMenu)
                     menu.drawOptionsMenu(viewportRect, spriteBatch, jeu, font, input);
-                else if (menu.menuType == 5)
+                else if (menu.menuType == Constantes.gameOverMenu)
                     menu.drawGameOverMenu(viewportRect, spriteBatch, jeu, font);
-                else if (menu.menuType == 6)
+                else if (menu.menuType == Constantes.storyMenu)
                     menu.drawStory(viewportRect, spriteBatch, jeu);
-                else if (menu.menuType == 7)
+                else if (menu.menuType == Constantes.endMenu)
                 {
                     Map.backgroundNumber = 12;
                     map.drawBackground(viewportRect, jeu, spriteBatch);
                     menu.drawEnd(viewportRect, spriteBatch, jeu);
                 }
-                else if (menu.menuType == 11)
+                else if (menu.menuType == Constantes.warningMenu)
                     menu.drawWarningMenu(spriteBatch, viewportRect, jeu, projectilesAction);
-                else if (menu.menuType == 12)
+                else if (menu.menuType == Constantes.selectFileMenu)
                     menu.drawSelectFileMenu(spriteBatch, viewportRect, font, Bigfont, jeu, input, projectilesAction);
-                else if (menu.menuType == 13)
+                else if (menu.menuType == Constantes.shopMenu)
                     dialogues.DrawShop(spriteBatch, font, jeu);
-                else if (menu.menuType == 14)
+                else if (menu.menuType == Constantes.saveMenu)
                 {
                     DrawGame(gameTime);
                     DrawGame2();
                     menu.drawSaveMenu(spriteBatch, jeu, font);
                 }
-                else if (menu.menuType == 15)
+                else if (menu.menuType == Constantes.resumeMenu)
                 {
                     Map.backgroundNumber = 12;
                     map.drawBackground(viewportRect, jeu, spriteBatch);
@@ -864,11 +864,11 @@ namespace Calbedex
                 if (!menu.onMenu)
                 {
                     menu.onMenu = true;
-                    menu.menuType = 4;
+                    menu.menuType = Constantes.pauseMenu;
                     gamePadDisconnected = true;
                 }
                 else
-                    if (menu.menuType != 9)
+                    if (menu.menuType != Constantes.logoMenu)
                         gamePadDisconnected = true;
             }
             else
@@ -939,11 +939,11 @@ namespace Calbedex
                 if (!menu.onMenu)
                 {
                     menu.onMenu = true;
-                    menu.menuType = 4;
+                    menu.menuType = Constantes.pauseMenu;
                     gamePadDisconnected = true;
                 }
                 else
-                    if (menu.menuType != 9)
+                    if (menu.menuType != Constantes.logoMenu)
                         gamePadDisconnected = true;
             }
             else

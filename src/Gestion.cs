@@ -736,7 +736,7 @@ namespace Calbedex
                     break;
                 case 9://coeurs au max et ouverture du menu
                     coeurs = coeursMax;
-                    menu.menuType = 14;
+                    menu.menuType = Constantes.saveMenu;
                     menu.onMenu = true;
                     if (son == 1) heart_sound.Play();
                     break;

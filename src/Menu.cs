@@ -39,22 +39,7 @@ namespace Calbedex
         /// select screens. Other screens set it to mark where they came from.
         /// </summary>
         public int previousMenuType;
-        //1    : Jeu
-        //2    : Start Menu
-        //3    : Options Menu
-        //4    : Pause Menu
-        //5    : GameOver
-        //6    : Story
-        //7    : Particulier
-        //8    : Level Menu
-        //9    : Intro
-        //10    : Mode
-        //11    : select file menu
-        //12    : Logo menu
-        //13    : fin
-        //14    : sauvegarde
-        //15   : theatre
-        //16   : warning
+        // Page numbers: the menu constants in Constantes, startMenu (1) to resumeMenu (15).
 
         public int choice;
         /// <summary>
@@ -133,7 +118,7 @@ namespace Calbedex
             
             // The game opens on screen 9. previousMenuType gets the same value, so a return before
             // any real navigation stays on that screen.
-            menuType = previousMenuType = 9;
+            menuType = previousMenuType = Constantes.logoMenu;
 
             //Chargement des assets du menu
             logoTexture = Content.Load<Texture2D>("Gestion//logo");
@@ -264,8 +249,8 @@ namespace Calbedex
                         choice = 1;
                         // Start Game goes to screen 12. previousMenuType 1 lets that screen return
                         // to the title with B.
-                        menuType = 12;
-                        previousMenuType = 1;
+                        menuType = Constantes.selectFileMenu;
+                        previousMenuType = Constantes.startMenu;
                         initialisation = false;
                         storyTimer = 800;
                     }//if
@@ -279,8 +264,8 @@ namespace Calbedex
                         menuTempo = 15;
                         choice = 1;
                         // Options. previousMenuType 1 tells options to come back to the title.
-                        menuType = 2;
-                        previousMenuType = 1;
+                        menuType = Constantes.optionsMenu;
+                        previousMenuType = Constantes.startMenu;
                         initialisation = false;
                         storyTimer = 800;
                     }//if
@@ -294,7 +279,7 @@ namespace Calbedex
                         menuTempo = 15;
                         // Credits. The credits screen goes back to screen 1 by itself, so
                         // previousMenuType isn't changed here.
-                        menuType = 3;
+                        menuType = Constantes.creditsMenu;
                         storyTimer = 800;
                         choice = 1;
                         initialisation = false;
@@ -389,7 +374,7 @@ namespace Calbedex
                     if (Guide.IsTrialMode == true)
                     {
                         menuTempo = 15;
-                        previousMenuType = 1;
+                        previousMenuType = Constantes.startMenu;
                         initialisation = false;
                         storyTimer = 800;
                         map.changeLevel(jeu, player, Content, sword, playerAnimations, lumiere, projectilesAction, PNJ, countDown, plateformes);
@@ -399,8 +384,8 @@ namespace Calbedex
                     {
                         // The full build goes on to the level menu (screen 8), where the starting
                         // level is picked.
-                        menuType = 8;
-                        previousMenuType = 1;
+                        menuType = Constantes.chooseLevelMenu;
+                        previousMenuType = Constantes.startMenu;
                     }
                     initialisation = false;
                     storyTimer = 800;
@@ -409,8 +394,8 @@ namespace Calbedex
                 {
                     menuTempo = 15;
                     // Back to the title. previousMenuType is set to 10, the mode screen number.
-                    menuType = 1;
-                    previousMenuType = 10;
+                    menuType = Constantes.startMenu;
+                    previousMenuType = Constantes.chooseDifficultyMenu;
                     initialisation = false;
                     storyTimer = 800;
                 }//if (input.B == true)
@@ -588,8 +573,8 @@ namespace Calbedex
                     if (jeu.son == 1)
                         jeu.click_sound.Play();
                     menuTempo = 15;
-                    menuType = 8;
-                    previousMenuType = 8;
+                    menuType = Constantes.chooseLevelMenu;
+                    previousMenuType = Constantes.chooseLevelMenu;
                     initialisation = false;
                     storyTimer = 800;
                     // The level number is lowered by one just before changeLevel gets jeu, so
@@ -604,8 +589,8 @@ namespace Calbedex
                 else if (input.B == true)//Back
                 {
                     menuTempo = 15;
-                    menuType = 1;
-                    previousMenuType = 8;
+                    menuType = Constantes.startMenu;
+                    previousMenuType = Constantes.chooseLevelMenu;
                     initialisation = false;
                     storyTimer = 800;
                 }//if (input.B == true)
@@ -671,7 +656,7 @@ namespace Calbedex
                         if (jeu.son == 1)
                             jeu.click_sound.Play();
                         menuTempo = 15;
-                        previousMenuType = 4;
+                        previousMenuType = Constantes.pauseMenu;
                         choice = 1;
                         initialisation = false;
                         // Resuming only leaves the menus. menuType isn't changed, so it still
@@ -687,10 +672,10 @@ namespace Calbedex
                             jeu.click_sound.Play();
                         menuTempo = 15;
                         choice = 1;
-                        menuType = 2;
+                        menuType = Constantes.optionsMenu;
                         // Options will come back to the pause screen, because previousMenuType is
                         // 4.
-                        previousMenuType = 4;
+                        previousMenuType = Constantes.pauseMenu;
                         initialisation = false;
                     }//if
                 }//choice=2
@@ -704,8 +689,8 @@ namespace Calbedex
                         // The track is changed before the switch to the title. The title's setup
                         // only restarts music when the track isn't already 13.
                         jeu.changeSong(Content);
-                        menuType = 1;
-                        previousMenuType = 4;
+                        menuType = Constantes.startMenu;
+                        previousMenuType = Constantes.pauseMenu;
                         storyTimer = 800;
                         choice = 1;
                         // Asks for the save data to be reloaded, so progress made since the last
@@ -883,7 +868,7 @@ namespace Calbedex
             if (y < -3400)
             {
                 menuTempo = 15;
-                menuType = 1;
+                menuType = Constantes.startMenu;
                 storyTimer = 800;
                 choice = 1;
                 initialisation = false;
@@ -901,7 +886,7 @@ namespace Calbedex
                     if (jeu.son == 1)
                         jeu.click_sound.Play();
                     menuTempo = 15;
-                    menuType = 1;
+                    menuType = Constantes.startMenu;
                     storyTimer = 800;
                     choice = 1;
                     initialisation = false;
@@ -1231,8 +1216,8 @@ namespace Calbedex
                         // changeSong, the same as on the respawn path.
                         jeu.previousMusicNumber = jeu.musicNumber + 1;
                         jeu.changeSong(Content);
-                        menuType = 1;
-                        previousMenuType = 5;
+                        menuType = Constantes.startMenu;
+                        previousMenuType = Constantes.gameOverMenu;
                         player.alive = true;
                         storyTimer = 800;
                         choice = 1;
@@ -1255,7 +1240,7 @@ namespace Calbedex
                         jeu.previousMusicNumber = jeu.musicNumber + 1;
                         jeu.changeSong(Content);
                         choice = 1;
-                        previousMenuType = 5;
+                        previousMenuType = Constantes.gameOverMenu;
                         onMenu = false;
                         initialisation = false;
                         storyTimer = 800;
@@ -1326,8 +1311,8 @@ namespace Calbedex
                         else
                         {
                             menuTempo = 15;
-                            menuType = 1;
-                            previousMenuType = 6;
+                            menuType = Constantes.startMenu;
+                            previousMenuType = Constantes.storyMenu;
                             storyTimer = 800;
                             storyScreen = 0;
                             x = -640;
@@ -1358,8 +1343,8 @@ namespace Calbedex
                         else
                         {
                             menuTempo = 15;
-                            menuType = 1;
-                            previousMenuType = 6;
+                            menuType = Constantes.startMenu;
+                            previousMenuType = Constantes.storyMenu;
                             storyTimer = 800;
                             storyScreen = 0;
                             x = -640;
@@ -1383,8 +1368,8 @@ namespace Calbedex
                     if (jeu.son == 1)
                         jeu.click_sound.Play();
                     menuTempo = 15;
-                    menuType = 1;
-                    previousMenuType = 6;
+                    menuType = Constantes.startMenu;
+                    previousMenuType = Constantes.storyMenu;
                     storyTimer = 800;
                     storyScreen = 0;
                     x = -640;
@@ -1423,7 +1408,7 @@ namespace Calbedex
             if (y < -3900)
             {
                 menuTempo = 15;
-                menuType = 3;
+                menuType = Constantes.creditsMenu;
                 storyTimer = 800;
                 choice = 1;
                 initialisation = false;
@@ -1439,7 +1424,7 @@ namespace Calbedex
                         jeu.click_sound.Play();
                     menuTempo = 15;
                     // Only Start skips here. B is not read on this screen.
-                    menuType = 3;
+                    menuType = Constantes.creditsMenu;
                     storyTimer = 800;
                     choice = 1;
                     initialisation = false;
@@ -1699,7 +1684,7 @@ namespace Calbedex
                     // reinitPlayer, because both read the loaded values from jeu.
                     map.rechargeLevel(jeu, player, Content, lumiere, projectilesAction, PNJ, plateformes);
                     Player.reinitPlayer(Content, jeu, player, sword, playerAnimations, lumiere);
-                    previousMenuType = 1;
+                    previousMenuType = Constantes.startMenu;
                     onMenu = false;
                     // The respawn point is taken from the player's position after the reset, so a
                     // game over in easy mode sends the player back to where the file started.
@@ -1713,7 +1698,7 @@ namespace Calbedex
                     // takes the place of going straight into play.
                     if (jeu.Level == 1)
                     {
-                        menuType = 15;
+                        menuType = Constantes.resumeMenu;
                         onMenu = true;
                     }
                 }//if
@@ -2091,7 +2076,7 @@ namespace Calbedex
                         jeu.GameSaveRequested = true;
                         // Every way out of this screen goes back to play and sets previousMenuType
                         // to 14, the save screen number.
-                        previousMenuType = 14;
+                        previousMenuType = Constantes.saveMenu;
                         onMenu = false;
                         initialisation = false;
                     }
@@ -2100,7 +2085,7 @@ namespace Calbedex
                         if (jeu.son == 1)
                             jeu.click_sound.Play();
                         menuTempo = 15;
-                        previousMenuType = 14;
+                        previousMenuType = Constantes.saveMenu;
                         onMenu = false;
                         initialisation = false;
                     }
@@ -2110,7 +2095,7 @@ namespace Calbedex
                     if (jeu.son == 1)
                         jeu.click_sound.Play();
                     menuTempo = 15;
-                    previousMenuType = 14;
+                    previousMenuType = Constantes.saveMenu;
                     onMenu = false;
                     initialisation = false;
                 }//if

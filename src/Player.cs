@@ -188,7 +188,7 @@ namespace Calbedex
                                 menu.onMenu = true;
                                 // Menu type 13 opens the shop; any other character opens its
                                 // dialogue instead.
-                                menu.menuType = 13;
+                                menu.menuType = Constantes.shopMenu;
                                 jeu.shopType = PNJ[i].shopType;
                             }
                             else
@@ -970,7 +970,7 @@ namespace Calbedex
                             {
                                 jeu.inShop = true;
                                 menu.onMenu = true;
-                                menu.menuType = 13;
+                                menu.menuType = Constantes.shopMenu;
                                 jeu.shopType = PNJ[i].shopType;
                             }
                             else
@@ -1751,7 +1751,7 @@ namespace Calbedex
                             {
                                 jeu.inShop = true;
                                 menu.onMenu = true;
-                                menu.menuType = 13;
+                                menu.menuType = Constantes.shopMenu;
                                 jeu.shopType = PNJ[i].shopType;
                             }
                             else

@@ -147,7 +147,7 @@ namespace Calbedex.Tests
             foreach (bool start in new[] { false, true })
             {
                 menu.onMenu = true;
-                menu.menuType = 13;
+                menu.menuType = Constantes.shopMenu;
                 ShopFrame(false, !start, start);
                 Assert.False(menu.onMenu);
                 Assert.False(input.start);

@@ -119,9 +119,9 @@ namespace Calbedex
                 // A stopped player always waits 8 calls between frames, whatever velocity is left
                 // over from the last movement.
                 if (isplayer && Entity.stopped) 
-                    Entity.frameTimer = 8;
+                    Entity.frameTimer = Constantes.timeBetweenTwoFrames;
                 else 
-                    Entity.frameTimer = 8 - (int)Entity.velocity/2;
+                    Entity.frameTimer = Constantes.timeBetweenTwoFrames - (int)Entity.velocity/2;
 
                 Entity.currentFrame++;
 

@@ -341,7 +341,7 @@ namespace Calbedex
         {
             if (jeu.boss_invincible == 0)
             {
-                jeu.boss_invincible = 10;
+                jeu.boss_invincible = Constantes.Boss_Invincible_Timer;
                 if (jeu.vibrations) jeu.AddVibrations(5f, 20f);
                 jeu.boss_life--;
                 explosion.AddExplosion((int)hit.x, (int)hit.y, 8, 30f, 1000f, gameTime);
@@ -893,7 +893,7 @@ namespace Calbedex
             // boss speeds up by one per hit.
             if (sword.active == 1 && Monster.collide(boss[1], sword) == 1 && jeu.boss_invincible == 0)
             {
-                jeu.boss_invincible = 10;
+                jeu.boss_invincible = Constantes.Boss_Invincible_Timer;
                 if (jeu.vibrations) jeu.AddVibrations(5f, 20f);
                 jeu.boss_life--;
                 jeu.boss_etape++;

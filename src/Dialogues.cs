@@ -170,7 +170,7 @@ namespace Calbedex
         /// </summary>
         public void DrawShop(SpriteBatch spriteBatch, SpriteFont font, Gestion jeu)
         {
-            bool en = jeu.langue == 1;
+            bool en = jeu.langue == Constantes.english;
             int[] biens = boutique(jeu);
 
             spriteBatch.Draw(jeu.woodwall, new Rectangle(20, 20, 600, 440), Color.White);
@@ -267,7 +267,7 @@ namespace Calbedex
         // The lines of a text in the player's language (langue 1 is English, as the menus read it).
         private static string[] lignes(Gestion jeu, string[] enFr)
         {
-            return enFr[jeu.langue == 1 ? 0 : 1].Split('|');
+            return enFr[jeu.langue == Constantes.english ? 0 : 1].Split('|');
         }
 
         // Moves to the next line; past the last, goes back to the first and returns true.

@@ -31,7 +31,7 @@ namespace Calbedex
             // The count is incremented before the check, so once it reaches 60 further calls keep
             // raising it without filling a slot.
             jeu.nombreRocks++;
-            if (jeu.nombreRocks < 60)
+            if (jeu.nombreRocks < Constantes.ROCKS_MAX)
             {
 
                 rocks[jeu.nombreRocks].x = rocks[jeu.nombreRocks].beginX = x;

@@ -79,8 +79,8 @@ namespace Calbedex
         {
             graphics = new GraphicsDeviceManager(this);
 
-            graphics.PreferredBackBufferWidth = 640;
-            graphics.PreferredBackBufferHeight = 480;
+            graphics.PreferredBackBufferWidth = Constantes.BackBufferWidth;
+            graphics.PreferredBackBufferHeight = Constantes.BackBufferHeight;
             graphics.IsFullScreen = true;
 
             Content.RootDirectory = "Content";
@@ -116,16 +116,16 @@ namespace Calbedex
                 fireballs[i] = new Sword(Content);
 
             projectilesAction = new Projectiles(Content);
-            projectiles = new Projectiles[40];
-            for (int i = 0; i < 40; ++i)
+            projectiles = new Projectiles[Constantes.maxBullets];
+            for (int i = 0; i < Constantes.maxBullets; ++i)
                 projectiles[i] = new Projectiles(Content);
 
-            enemies = new GameObject[50];
-            for (int i = 0; i < 50; ++i)
+            enemies = new GameObject[Constantes.MONSTRES_MAX];
+            for (int i = 0; i < Constantes.MONSTRES_MAX; ++i)
                 enemies[i] = new GameObject(playerAnimations, 25);
 
-            boss = new GameObject[20];
-            for (int i = 0; i < 20; ++i)
+            boss = new GameObject[Constantes.BOSS_MAX];
+            for (int i = 0; i < Constantes.BOSS_MAX; ++i)
                 boss[i] = new GameObject(playerAnimations, 25);
 
             map = new Map(jeu, Content);
@@ -138,20 +138,20 @@ namespace Calbedex
 
             stars = new Stars(Content);
 
-            plateformes = new Plateformes[50];
-            for (int i = 0; i < 50; ++i)
+            plateformes = new Plateformes[Constantes.PLATEFORMES_MAX];
+            for (int i = 0; i < Constantes.PLATEFORMES_MAX; ++i)
                 plateformes[i] = new Plateformes();
 
-            spikeballs = new Spikeballs[25];
-            for (int i = 0; i < 25; ++i)
+            spikeballs = new Spikeballs[Constantes.SPIKEBALLS_MAX];
+            for (int i = 0; i < Constantes.SPIKEBALLS_MAX; ++i)
                 spikeballs[i] = new Spikeballs(Content);
 
             saws = new Saw[25];
             for (int i = 0; i < 25; ++i)
                 saws[i] = new Saw();
 
-            rocks = new FallingRocks[60];
-            for (int i = 0; i < 60; ++i)
+            rocks = new FallingRocks[Constantes.ROCKS_MAX];
+            for (int i = 0; i < Constantes.ROCKS_MAX; ++i)
                 rocks[i] = new FallingRocks();
 
             scores = new Scores[3];
@@ -159,8 +159,8 @@ namespace Calbedex
                 scores[i] = new Scores();
 
             PNJaction = new PNJ();
-            PNJ = new GameObject[6];
-            for (int i = 0; i < 6; ++i)
+            PNJ = new GameObject[Constantes.maxPNJ];
+            for (int i = 0; i < Constantes.maxPNJ; ++i)
                 PNJ[i] = new GameObject(playerAnimations, 25);
 
             piece = new GameObject[40];
@@ -177,8 +177,8 @@ namespace Calbedex
             smokeTexture = Content.Load<Texture2D>("Lights//smoke");
             greenSmokeTexture = Content.Load<Texture2D>("Lights//greensmoke");
             lavaSmokeTexture = Content.Load<Texture2D>("Lights//lavasmoke");
-            SmokeEmitters = new SimpleGameObject[120];
-            for (int i = 0; i < 120; ++i)
+            SmokeEmitters = new SimpleGameObject[Constantes.MaxSmokeEmitters];
+            for (int i = 0; i < Constantes.MaxSmokeEmitters; ++i)
                 SmokeEmitters[i] = new SimpleGameObject();
 
             lumiere = new Lights(Content);
@@ -257,7 +257,7 @@ namespace Calbedex
 
             // Réglages pleine-écran et langue 
             jeu.pleinecran = 2;
-            jeu.langue = 1;
+            jeu.langue = Constantes.english;
         }
 
         protected override void UnloadContent()
@@ -1293,7 +1293,7 @@ namespace Calbedex
 
                     // Réglages pleine-écran et langue 
                     jeu.pleinecran = 2;
-                    jeu.langue = 1;
+                    jeu.langue = Constantes.english;
 
                     container.Dispose();
                     return;

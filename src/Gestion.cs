@@ -170,7 +170,7 @@ namespace Calbedex
         public int difficulty; //0 = easy; 1 = normal; 2 = hard;
 
         //langue
-        public int langue; //1 = français; 2 = anglais;
+        public int langue; //1 = anglais; 2 = français;
 
         //Respawn du perso
         public Vector2 respawnPoint;
@@ -478,7 +478,7 @@ namespace Calbedex
 
             //dialogues
             dialogNumber = 0;
-            dialogHead = 1; //par défaut pif
+            dialogHead = Constantes.Calbedex; //par défaut pif
 
             previousMusicNumber = 0;
 
@@ -513,7 +513,7 @@ namespace Calbedex
             norespawn = false;
             onPlatform = false;
 
-            langue = 1;
+            langue = Constantes.english;
 
             changingKeys = false; //bien sûr qu'on ne change pas directement les touches au début
             KeyPressed = Keys.W; //On appuie sur la touche W par défaut (pour éviter un bug lors du lancement direct d'un jeu à la manette)
@@ -970,11 +970,11 @@ namespace Calbedex
                // splash also restarts the counter at 20 and moves the position, even if one was
                // still showing.
                firesplashactive=0;
-               splashactive = 20; //effet de splash en eau
+               splashactive = Constantes.DUREE_SPLASH; //effet de splash en eau
             }
             else
             {
-               firesplashactive=20;  //effet de splash en lave
+               firesplashactive=Constantes.DUREE_SPLASH;  //effet de splash en lave
                splashactive=0;
             }
 
@@ -1125,7 +1125,7 @@ namespace Calbedex
                 // frame 0 after the last one.
                 if (piece[i].frameTimer <= 0)
                 {
-                    piece[i].frameTimer = 8;
+                    piece[i].frameTimer = Constantes.timeBetweenTwoFrames;
                     piece[i].currentFrame++;
                     if (piece[i].currentFrame >= piece[i].numberOfFrames)
                         piece[i].currentFrame = 0;

@@ -33,8 +33,8 @@ namespace Calbedex
         {
             // Seven slots so a light's type indexes its texture directly; slot 0 stays empty
             // because types run from 1 to 6.
-            lightTexture = new Texture2D[7];
-            for (int i = 1; i <= 6; i++)
+            lightTexture = new Texture2D[Constantes.NombreLumieres + 1];
+            for (int i = 1; i <= Constantes.NombreLumieres; i++)
             {
                 lightTexture[i] = Content.Load<Texture2D>("Lights//light" + i);
             }
@@ -104,7 +104,7 @@ namespace Calbedex
                 {
                     // The tile id is 76 plus type minus one, so type 1 gives tile 76 and type 6
                     // gives tile 81.
-                    map.TransformLightIntoTile(p.beginX, p.beginY, 76 + p.type - 1, p.beginLayer);
+                    map.TransformLightIntoTile(p.beginX, p.beginY, Constantes.TileLumiere_debut + p.type - 1, p.beginLayer);
                     particleList.RemoveAt(i);
                 }
             }

@@ -419,7 +419,7 @@ namespace Calbedex
             if (choice != 1)
             {
                 // jeu.langue 1 gives English text. Any other value gives French.
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "Start";
                 else
                     text = "Jouer";
@@ -443,7 +443,7 @@ namespace Calbedex
 
             if (choice != 4)
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "Quit game";
                 else
                     text = "Quitter le jeu";
@@ -455,7 +455,7 @@ namespace Calbedex
             //--------AFFICHAGE DU CURSEUR-------------
             if (choice == 1)
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "Start";
                 else
                     text = "Jouer";
@@ -476,7 +476,7 @@ namespace Calbedex
             }
             else if (choice == 4)
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "Quit game";
                 else
                     text = "Quitter le jeu";
@@ -1065,7 +1065,7 @@ namespace Calbedex
 
             if (choice != 1)
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                 {
                     if (jeu.son == 1)
                         text = "Sound : ON";
@@ -1113,7 +1113,7 @@ namespace Calbedex
             }
             if (choice != 5)
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "Return";
                 else
                     text = "Revenir";
@@ -1123,7 +1123,7 @@ namespace Calbedex
 
             if (choice == 1)
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                 {
                     if (jeu.son == 1)
                         text = "Sound : ON";
@@ -1170,7 +1170,7 @@ namespace Calbedex
             }
             else if (choice == 5)
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "Return";
                 else
                     text = "Revenir";
@@ -1789,14 +1789,14 @@ namespace Calbedex
                 // The selected slot's label starts with "> " as a text cursor.
                 if (choice != i)
                 {
-                    if (jeu.langue == 1)
+                    if (jeu.langue == Constantes.english)
                         text = "File " + i;
                     else
                         text = "Fichier " + i;
                 }
                 else
                 {
-                    if (jeu.langue == 1)
+                    if (jeu.langue == Constantes.english)
                         text = "> File " + i;
                     else
                         text = "> Fichier " + i;
@@ -1929,7 +1929,7 @@ namespace Calbedex
                 //--------------------FIN GOLD-----------------
             }
 
-            if (jeu.langue == 1)
+            if (jeu.langue == Constantes.english)
                 text = "Choose your file";
             else
                 text = "Sélectionnez votre fichier";
@@ -1937,19 +1937,19 @@ namespace Calbedex
             spriteBatch.DrawString(font, text, new Vector2(320 - fontOrigin.X, 45), Color.Black);
 
             //------AFFICHAGE DES BUTTONS-------
-            if (jeu.langue == 1)
+            if (jeu.langue == Constantes.english)
                 text = ": Play !";
             else
                 text = ": Jouer !";
             spriteBatch.DrawString(font, text, new Vector2(65, 420), Color.Black);
 
-            if (jeu.langue == 1)
+            if (jeu.langue == Constantes.english)
                 text = ": Go Back";
             else
                 text = ": Retour";
             spriteBatch.DrawString(font, text, new Vector2(270, 420), Color.Black);
 
-            if (jeu.langue == 1)
+            if (jeu.langue == Constantes.english)
                 text = ": Reset";
             else
                 text = ": Effacer";
@@ -1960,7 +1960,7 @@ namespace Calbedex
             if (jeu.sousMenu == true)
             {
                 spriteBatch.Draw(jeu.warning_panel, new Vector2(123, 105), Color.White);
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "Do you want to erase file " + choice + " ?";
                 else
                     text = "Voulez-vous effacer le fichier " + choice + " ?";
@@ -1969,14 +1969,14 @@ namespace Calbedex
 
                 if (jeu.question == false)
                 {
-                    if (jeu.langue == 1)
+                    if (jeu.langue == Constantes.english)
                         text = "> No";
                     else
                         text = "> Non";
                     fontOrigin = font.MeasureString(text) / 2;
                     spriteBatch.DrawString(font, text, new Vector2(320 - fontOrigin.X, 200), Color.Yellow);
 
-                    if (jeu.langue == 1)
+                    if (jeu.langue == Constantes.english)
                         text = "Yes";
                     else
                         text = "Oui";
@@ -1985,14 +1985,14 @@ namespace Calbedex
                 }
                 else
                 {
-                    if (jeu.langue == 1)
+                    if (jeu.langue == Constantes.english)
                         text = "No";
                     else
                         text = "Non";
                     fontOrigin = font.MeasureString(text) / 2;
                     spriteBatch.DrawString(font, text, new Vector2(320 - fontOrigin.X, 200), Color.White);
 
-                    if (jeu.langue == 1)
+                    if (jeu.langue == Constantes.english)
                         text = "> Yes";
                     else
                         text = "> Oui";
@@ -2113,7 +2113,7 @@ namespace Calbedex
             Vector2 fontOrigin;
             string text;
 
-            if (jeu.langue == 1)
+            if (jeu.langue == Constantes.english)
                 text = "Do you want to save ?";
             else
                 text = "Voulez-vous sauvegarder ?";
@@ -2122,14 +2122,14 @@ namespace Calbedex
 
             if (jeu.question == false)
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "> No";
                 else
                     text = "> Non";
                 fontOrigin = font.MeasureString(text) / 2;
                 spriteBatch.DrawString(font, text, new Vector2(320 - fontOrigin.X, 200), Color.Yellow);
 
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "Yes";
                 else
                     text = "Oui";
@@ -2138,14 +2138,14 @@ namespace Calbedex
             }
             else
             {
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "No";
                 else
                     text = "Non";
                 fontOrigin = font.MeasureString(text) / 2;
                 spriteBatch.DrawString(font, text, new Vector2(320 - fontOrigin.X, 200), Color.White);
 
-                if (jeu.langue == 1)
+                if (jeu.langue == Constantes.english)
                     text = "> Yes";
                 else
                     text = "> Oui";

@@ -30,11 +30,11 @@ namespace Calbedex
         /// </summary>
         public static void initMonster(Gestion jeu,GameObject[] monster,ContentManager Content,int i,int x,int y,int type)
         {
-            if (jeu.nombreMonstres < 50)
+            if (jeu.nombreMonstres < Constantes.MONSTRES_MAX)
             {
                 monster[i].type = type;
                 monster[i].dirY = monster[i].dirX = 0;
-                monster[i].velocity = 2.0f;
+                monster[i].velocity = Constantes.MONSTER_SPEED;
                 monster[i].thinkTime=0;
                 monster[i].face = 0;
                 // Type 3 starts in the jump state (direction 4); every other type starts walking
@@ -268,7 +268,7 @@ namespace Calbedex
                                 // Types 8, 9 and 10 map to projectile kinds 1, 2 and 3, and fire
                                 // at most once every 60 frames.
                                 projectilesAction.createProjectile(jeu, monster[i], projectiles, monster[i].type-7);
-                                monster[i].projectileTimer = 60;
+                                monster[i].projectileTimer = Constantes.Time_Between_2Projectiles;
                             }
                         }
                     }
@@ -536,7 +536,7 @@ namespace Calbedex
                 if (monster[i].frameTimer<= 0)
                 {
                     // Advances one animation frame every 8 draw calls and wraps at the strip end.
-                    monster[i].frameTimer = 8;
+                    monster[i].frameTimer = Constantes.timeBetweenTwoFrames;
 
                     monster[i].currentFrame++;
 

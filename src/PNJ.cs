@@ -33,7 +33,7 @@ namespace Calbedex
         /// </summary>
         public void initPNJ(Gestion jeu, GameObject[] PNJ, ContentManager Content, int i, int x, int y, int type)
         {
-            if (jeu.nombrePNJ < 6)
+            if (jeu.nombrePNJ < Constantes.maxPNJ)
             {
                 if (type == 1)
                 {
@@ -269,7 +269,7 @@ namespace Calbedex
                 Rectangle section;
                 if (PNJ[i].frameTimer <= 0)
                 {
-                    PNJ[i].frameTimer = 8;
+                    PNJ[i].frameTimer = Constantes.timeBetweenTwoFrames;
 
                     PNJ[i].currentFrame++;
 

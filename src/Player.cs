@@ -40,7 +40,7 @@ namespace Calbedex
             // with it. Environment.TickCount is in milliseconds.
             if (jeu.superInvincible == 1)
             {
-                if (jeu.bonusTime + 11000 < Environment.TickCount)
+                if (jeu.bonusTime + Constantes.SUPERBONUS < Environment.TickCount)
                 {
                     jeu.invincible = 0;
                     jeu.superInvincible = 0;
@@ -50,14 +50,14 @@ namespace Calbedex
             {
                 if (jeu.difficulty == 1)
                 {
-                    if (jeu.bonusTime + 3000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.BONUS < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                     }
                 }
                 else
                 {
-                    if (jeu.bonusTime + 1000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.BONUSNORMAL < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                     }
@@ -77,10 +77,10 @@ namespace Calbedex
                 if (jeu.Ailes == 1)
                     player.dirY += 0.3f;
                 else
-                    player.dirY += 0.9f;
-                if (player.dirY >= 15)
+                    player.dirY += Constantes.GravitySpeed;
+                if (player.dirY >= Constantes.MaxFallSpeed)
                 {
-                    player.dirY = 15;
+                    player.dirY = Constantes.MaxFallSpeed;
                 }
 
 
@@ -115,9 +115,9 @@ namespace Calbedex
                         // Acceleration is 0.2 per frame up to 6. From rest that is 30 frames to
                         // top speed, e.g. 10 frames gives 2 px per frame.
                         player.velocity += 0.2f;
-                        if (player.velocity >= 6)
+                        if (player.velocity >= Constantes.MaxPlayerVelocity)
                         {
-                            player.velocity = 6;
+                            player.velocity = Constantes.MaxPlayerVelocity;
                         }
                         player.dirX -= player.velocity;
                         // The walk animation is not started while the hero is stopped against
@@ -131,9 +131,9 @@ namespace Calbedex
                     else if (input.right && !input.down)
                     {
                         player.velocity += 0.2f;
-                        if (player.velocity >= 6)
+                        if (player.velocity >= Constantes.MaxPlayerVelocity)
                         {
-                            player.velocity = 6;
+                            player.velocity = Constantes.MaxPlayerVelocity;
                         }
                         player.dirX += player.velocity;
                         if (player.state != 1 && player.onGround && !player.stopped)
@@ -705,7 +705,7 @@ namespace Calbedex
             jeu.nombreRocks = 0;
             jeu.nombreSmokeEmitter = 0;
             // plateforme_tombante is reset to 16 both here and on respawn.
-            jeu.plateforme_tombante = 16;
+            jeu.plateforme_tombante = Constantes.PLATEFORME_FALLING_TIME;
             jeu.onwater = jeu.onfirewater = jeu.splashactive = jeu.firesplashactive = 0;
             jeu.speed = 1;
             player.thinkTime = 0;
@@ -730,7 +730,7 @@ namespace Calbedex
             jeu.nombreSaws = 0;
             jeu.nombreRocks = 0;
             jeu.nombreSmokeEmitter = 0;
-            jeu.plateforme_tombante = 16;
+            jeu.plateforme_tombante = Constantes.PLATEFORME_FALLING_TIME;
             jeu.onwater = jeu.onfirewater = jeu.splashactive = jeu.firesplashactive = 0;
             jeu.speed = 1;
             jeu.coeurs = jeu.coeursMax;
@@ -833,7 +833,7 @@ namespace Calbedex
             // 3000 ms on difficulty 1 and 1000 ms elsewhere.
             if (jeu.superInvincible == 1)
             {
-                if (jeu.bonusTime + 11000 < Environment.TickCount)
+                if (jeu.bonusTime + Constantes.SUPERBONUS < Environment.TickCount)
                 {
                     jeu.invincible = 0;
                     jeu.superInvincible = 0;
@@ -843,14 +843,14 @@ namespace Calbedex
             {
                 if (jeu.difficulty == 1)
                 {
-                    if (jeu.bonusTime + 3000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.BONUS < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                     }
                 }
                 else
                 {
-                    if (jeu.bonusTime + 1000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.BONUSNORMAL < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                     }
@@ -864,10 +864,10 @@ namespace Calbedex
                 if (jeu.Ailes == 1)
                     player.dirY += 0.3f;
                 else
-                    player.dirY += 0.9f;
-                if (player.dirY >= 15)
+                    player.dirY += Constantes.GravitySpeed;
+                if (player.dirY >= Constantes.MaxFallSpeed)
                 {
-                    player.dirY = 15;
+                    player.dirY = Constantes.MaxFallSpeed;
                 }
 
 
@@ -899,9 +899,9 @@ namespace Calbedex
                         // Acceleration is 0.3 per frame up to 6, which reaches top speed in 20
                         // frames.
                         player.velocity += 0.3f;
-                        if (player.velocity >= 6)
+                        if (player.velocity >= Constantes.MaxPlayerVelocity)
                         {
-                            player.velocity = 6;
+                            player.velocity = Constantes.MaxPlayerVelocity;
                         }
                         player.dirX -= player.velocity;
                         if (player.state != 1 && player.onGround)
@@ -913,9 +913,9 @@ namespace Calbedex
                     else if (input.right && !input.down)
                     {
                         player.velocity += 0.3f;
-                        if (player.velocity >= 6)
+                        if (player.velocity >= Constantes.MaxPlayerVelocity)
                         {
-                            player.velocity = 6;
+                            player.velocity = Constantes.MaxPlayerVelocity;
                         }
                         player.dirX += player.velocity;
                         if (player.state != 1 && player.onGround)
@@ -1355,7 +1355,7 @@ namespace Calbedex
                 // heroes, where they run every frame.
                 if (jeu.superInvincible == 1)
                 {
-                    if (jeu.bonusTime + 11000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.SUPERBONUS < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                         jeu.superInvincible = 0;
@@ -1365,14 +1365,14 @@ namespace Calbedex
                 {
                     if (jeu.difficulty == 1)
                     {
-                        if (jeu.bonusTime + 3000 < Environment.TickCount)
+                        if (jeu.bonusTime + Constantes.BONUS < Environment.TickCount)
                         {
                             jeu.invincible = 0;
                         }
                     }
                     else
                     {
-                        if (jeu.bonusTime + 1000 < Environment.TickCount)
+                        if (jeu.bonusTime + Constantes.BONUSNORMAL < Environment.TickCount)
                         {
                             jeu.invincible = 0;
                         }
@@ -1625,7 +1625,7 @@ namespace Calbedex
             }
             if (jeu.superInvincible == 1)
             {
-                if (jeu.bonusTime + 11000 < Environment.TickCount)
+                if (jeu.bonusTime + Constantes.SUPERBONUS < Environment.TickCount)
                 {
                     jeu.invincible = 0;
                     jeu.superInvincible = 0;
@@ -1635,14 +1635,14 @@ namespace Calbedex
             {
                 if (jeu.difficulty == 1)
                 {
-                    if (jeu.bonusTime + 3000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.BONUS < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                     }
                 }
                 else
                 {
-                    if (jeu.bonusTime + 1000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.BONUSNORMAL < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                     }
@@ -1657,9 +1657,9 @@ namespace Calbedex
                     player.dirY += 0.3f;
                 else
                     player.dirY += 0.49999997f;
-                if (player.dirY >= 15)
+                if (player.dirY >= Constantes.MaxFallSpeed)
                 {
-                    player.dirY = 15;
+                    player.dirY = Constantes.MaxFallSpeed;
                 }
 
 
@@ -1688,9 +1688,9 @@ namespace Calbedex
                     if (input.left && !input.down)
                     {
                         player.velocity += 0.2f;
-                        if (player.velocity >= 6)
+                        if (player.velocity >= Constantes.MaxPlayerVelocity)
                         {
-                            player.velocity = 6;
+                            player.velocity = Constantes.MaxPlayerVelocity;
                         }
                         player.dirX -= player.velocity;
                         if (player.state != 1 && player.onGround && !player.stopped)
@@ -1702,9 +1702,9 @@ namespace Calbedex
                     else if (input.right && !input.down)
                     {
                         player.velocity += 0.2f;
-                        if (player.velocity >= 6)
+                        if (player.velocity >= Constantes.MaxPlayerVelocity)
                         {
-                            player.velocity = 6;
+                            player.velocity = Constantes.MaxPlayerVelocity;
                         }
                         player.dirX += player.velocity;
                         if (player.state != 1 && player.onGround && !player.stopped)
@@ -2127,7 +2127,7 @@ namespace Calbedex
 
                 if (jeu.superInvincible == 1)
                 {
-                    if (jeu.bonusTime + 11000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.SUPERBONUS < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                         jeu.superInvincible = 0;
@@ -2137,14 +2137,14 @@ namespace Calbedex
                 {
                     if (jeu.difficulty == 1)
                     {
-                        if (jeu.bonusTime + 3000 < Environment.TickCount)
+                        if (jeu.bonusTime + Constantes.BONUS < Environment.TickCount)
                         {
                             jeu.invincible = 0;
                         }
                     }
                     else
                     {
-                        if (jeu.bonusTime + 1000 < Environment.TickCount)
+                        if (jeu.bonusTime + Constantes.BONUSNORMAL < Environment.TickCount)
                         {
                             jeu.invincible = 0;
                         }
@@ -2387,7 +2387,7 @@ namespace Calbedex
                 }
                 if (jeu.superInvincible == 1)
                 {
-                    if (jeu.bonusTime + 11000 < Environment.TickCount)
+                    if (jeu.bonusTime + Constantes.SUPERBONUS < Environment.TickCount)
                     {
                         jeu.invincible = 0;
                         jeu.superInvincible = 0;
@@ -2397,14 +2397,14 @@ namespace Calbedex
                 {
                     if (jeu.difficulty == 1)
                     {
-                        if (jeu.bonusTime + 3000 < Environment.TickCount)
+                        if (jeu.bonusTime + Constantes.BONUS < Environment.TickCount)
                         {
                             jeu.invincible = 0;
                         }
                     }
                     else
                     {
-                        if (jeu.bonusTime + 1000 < Environment.TickCount)
+                        if (jeu.bonusTime + Constantes.BONUSNORMAL < Environment.TickCount)
                         {
                             jeu.invincible = 0;
                         }

@@ -51,7 +51,7 @@ namespace Calbedex
         {
             // Caps live projectiles at 40, so the array passed in needs at least 40 slots (41 for
             // the paired type above 2, which writes one slot past the cap check).
-            if (nombreBullets < 40)
+            if (nombreBullets < Constantes.maxBullets)
             {
 
                 if (jeu.son == 1)

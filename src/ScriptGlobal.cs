@@ -88,7 +88,7 @@ namespace Calbedex
                         jeu.onDialog = true;
                         jeu.drawDialog = true;
                         jeu.dialogNumber = 171;
-                        jeu.dialogHead = 1;
+                        jeu.dialogHead = Constantes.Calbedex;
 
                         scriptEtape++;
                     }

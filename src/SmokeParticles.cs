@@ -15,7 +15,7 @@ namespace Calbedex
 		{
 			// The cap of 120 matches the emitter array size assumed here; calls past it are
 			// silently dropped, and nothing ever frees a slot.
-			if(jeu.nombreSmokeEmitter < 120)
+			if(jeu.nombreSmokeEmitter < Constantes.MaxSmokeEmitters)
 			{
 				smokeEmitters[jeu.nombreSmokeEmitter].x = x;
 				smokeEmitters[jeu.nombreSmokeEmitter].y = y;

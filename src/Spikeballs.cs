@@ -30,7 +30,7 @@ namespace Calbedex
         {
             // The counter is raised before use, so slot 0 is never filled and the first ball goes
             // in slot 1; past 24 nothing is added.
-            if (jeu.nombreSpikeballs < 24)
+            if (jeu.nombreSpikeballs < Constantes.SPIKEBALLS_MAX - 1)
             {
                 jeu.nombreSpikeballs += 1;
                 spikeball[jeu.nombreSpikeballs].beginX = spikeball[jeu.nombreSpikeballs].x = x;
@@ -59,11 +59,10 @@ namespace Calbedex
                 {
                     // TYPE 2 : DEPLACEMENT VERTICALE
                     if (spikeball[i].direction == 2)
-                        spikeball[i].y -= 16 / 4;
+                        spikeball[i].y -= Constantes.SPIKEBALLS_SPEED;
                     else
-                        spikeball[i].y += 16 / 4;
-                    // Vertical directions are 2 for up and 3 for down; 16 / 4 is integer division,
-                    // a step of 4 pixels per call.
+                        spikeball[i].y += Constantes.SPIKEBALLS_SPEED;
+                    // Vertical directions are 2 for up and 3 for down, a step of 4 pixels per call.
                     if (spikeball[i].y > spikeball[i].beginY +
                         spikeball[i].longueur_deplacement * 32)
                         spikeball[i].direction = 2;
@@ -85,9 +84,9 @@ namespace Calbedex
                 {
                     // AUTRES TYPES : DEPLACEMENT HORIZONTALE
                     if (spikeball[i].direction == 1)
-                        spikeball[i].x += 16 / 4;
+                        spikeball[i].x += Constantes.SPIKEBALLS_SPEED;
                     else
-                        spikeball[i].x -= 16 / 4;
+                        spikeball[i].x -= Constantes.SPIKEBALLS_SPEED;
 
                     // Horizontal directions are 1 for right and 0 for left.
                     if (spikeball[i].x > spikeball[i].beginX +

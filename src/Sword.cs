@@ -78,7 +78,7 @@ namespace Calbedex
                     {
                         player.velocity = 0;
                         active = 1;
-                        timer = 15;
+                        timer = Constantes.SwordDuration;
                         if (jeu.son == 1)
                             jeu.sword_sound.Play();
                             player.crache = true;
@@ -95,7 +95,7 @@ namespace Calbedex
                     {
                         player.velocity = 0;
                         active = 1;
-                        timer = 15;
+                        timer = Constantes.SwordDuration;
                         if (jeu.son == 1)
                             jeu.sword_sound.Play();
                         player.crache = true;

@@ -52,7 +52,7 @@ namespace Calbedex.Tests
         [Fact]
         public void TheFallingPlatformDropsOnlyAfterThePlayerStoodOnItForTheFrameCount()
         {
-            jeu.plateforme_tombante = 16;
+            jeu.plateforme_tombante = Constantes.PLATEFORME_FALLING_TIME;
             Plateformes.initPlateforme(jeu, plateformes, 320, 320, 149);
             Frames(30);
             Assert.Equal(320f, plateformes[1].y);

@@ -299,8 +299,8 @@ namespace Calbedex
                                 }
                             }
                             monster[i].dirY = -14;
-                            // Direction 0 marks the monster as in the air until line 70 sets it
-                            // back to 4.
+                            // Direction 0 marks the monster as in the air until the type 3 check at
+                            // the top of the loop sets it back to 4.
                             monster[i].direction = 0;
                             monster[i].timer = Environment.TickCount;
                         }

@@ -117,7 +117,7 @@ namespace Calbedex
                 if (PNJ[i].thinkTime == 0)
                 {
                     PNJ[i].dirX = 0;
-                    // touePNJ is recomputed every frame from overlap with the hero and drives the
+                    // touchePNJ is recomputed every frame from overlap with the hero and drives the
                     // talk prompt.
                     if(collide2(player,PNJ[i])==1)
                         PNJ[i].touchePNJ=true;

@@ -123,7 +123,7 @@ namespace Calbedex
 		
 		public static int IsOnScreen(SimpleGameObject SmokeEmitter, int startX, int startY)
 		{
-			//V√©rifie si l'√©metteur est sur l'√©cran (dans une marge d'un √©cran au sud, au nord, √† l'est et √† l'ouest)
+			//Vérifie si l'émetteur est sur l'écran (dans une marge d'un écran au sud, au nord, à l'est et à l'ouest)
 			if (SmokeEmitter.x > startX-640 && SmokeEmitter.x < startX+1280 && SmokeEmitter.y > startY-480 && SmokeEmitter.y < startY+960)
 			{
 				return 1;

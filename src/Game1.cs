@@ -72,7 +72,7 @@ namespace Calbedex
         StorageDevice device;
         StorageContainer container;
 
-        bool GameSaveRequested = false;
+        bool StorageDeviceRequested = false;
         bool StorageDeviceSelectorShown = false;
 
         public Game1()
@@ -283,8 +283,8 @@ namespace Calbedex
                 // If we don't already have a storage device selector up
                 if (!StorageDeviceSelectorShown)
                 {
-                    // set our flag telling us that we need to save
-                    GameSaveRequested = true;
+                    // set our flag telling us that we need a storage device
+                    StorageDeviceRequested = true;
                     // Set the flag to true to not show it again
                     jeu.initializeStorageDevice = false;
                     // Set our flag that we're showing the selector 
@@ -295,13 +295,13 @@ namespace Calbedex
             }
 
             // Finishes the device selection that was started once storage was requested. result is
-            // only checked when GameSaveRequested is true, and that flag is set in the same step
-            // as the BeginShowSelector call, so result is never null here.
-            if (GameSaveRequested && (result.IsCompleted))
+            // only checked when StorageDeviceRequested is true, and that flag is set in the same
+            // step as the BeginShowSelector call, so result is never null here.
+            if (StorageDeviceRequested && (result.IsCompleted))
             {
                 // Get the selected storage device and close the selector UI.
                 device = StorageDevice.EndShowSelector(result);
-                GameSaveRequested = false;
+                StorageDeviceRequested = false;
                 StorageDeviceSelectorShown = false;
             }
 

@@ -374,40 +374,7 @@ namespace Calbedex
                 if (collide2(player, monster[i]) == 1)
                 {
                     player.dirY = -8;
-                    // The invincible flag allows only one damage per invincibility period;
-                    // bonusTime marks when that period began.
-                    if (jeu.invincible == 0)
-                    {
-                        jeu.invincible = 1;
-                        // In a vehicle the hit costs vehicle life, otherwise a heart; at zero
-                        // either way the hero's thinkTime starts his death.
-                        if (jeu.inVehicle)
-                            jeu.VehicleLife--;
-                        else
-                            jeu.coeurs--;
-                        if (jeu.son == 1)
-                            jeu.hurt_sound.Play();
-                        if (jeu.vibrations)
-                            jeu.AddVibrations(5, 20);
-                        jeu.bonusTime = Environment.TickCount;
-                        if (jeu.inVehicle)
-                        {
-                            if (jeu.VehicleLife <= 0)
-                            {
-                                jeu.VehicleLife = 0;
-                                player.thinkTime = 1;
-                            }
-                        }
-
-                        else
-                        {
-                            if (jeu.coeurs <= 0)
-                            {
-                                jeu.coeurs = 0;
-                                player.thinkTime = 1;
-                            }
-                        }
-                    }
+                    hurtPlayer(jeu, player);
 
 
                 }
@@ -430,32 +397,7 @@ namespace Calbedex
                 else if (collide2(player, monster[i]) == 2 && (monster[i].type == 3 || monster[i].type == 4 || monster[i].type == 5 || jeu.persoControlle==9))
                 {
                     player.dirY = -8;
-                    if (jeu.invincible == 0)
-                    {
-                        jeu.invincible = 1;
-                        if (jeu.inVehicle)
-                            jeu.VehicleLife--;
-                        else
-                            jeu.coeurs--;
-                        if (jeu.son == 1)
-                            jeu.hurt_sound.Play();
-                        if (jeu.vibrations)
-                            jeu.AddVibrations(5, 20);
-                        jeu.bonusTime = Environment.TickCount;
-                        if (jeu.inVehicle)
-                        {
-                            if (jeu.VehicleLife <= 0)
-                            {
-                                jeu.VehicleLife = 0;
-                                player.thinkTime = 1;
-                            }
-                        }
-                        else if (jeu.coeurs <= 0)
-                        {
-                            jeu.coeurs = 0;
-                            player.thinkTime = 1;
-                        }
-                    }
+                    hurtPlayer(jeu, player);
                 }
                 
                 if (monster[i].thinkTime > 0)
@@ -516,6 +458,46 @@ namespace Calbedex
                     return 2;
                 }
                 return 1;
+            }
+        }
+        /// <summary>
+        /// A hit from a monster, from the side or on landing on a spiked one.
+        /// </summary>
+        static void hurtPlayer(Gestion jeu, GameObject player)
+        {
+            // The invincible flag allows only one damage per invincibility period;
+            // bonusTime marks when that period began.
+            if (jeu.invincible == 0)
+            {
+                jeu.invincible = 1;
+                // In a vehicle the hit costs vehicle life, otherwise a heart; at zero
+                // either way the hero's thinkTime starts his death.
+                if (jeu.inVehicle)
+                    jeu.VehicleLife--;
+                else
+                    jeu.coeurs--;
+                if (jeu.son == 1)
+                    jeu.hurt_sound.Play();
+                if (jeu.vibrations)
+                    jeu.AddVibrations(5, 20);
+                jeu.bonusTime = Environment.TickCount;
+                if (jeu.inVehicle)
+                {
+                    if (jeu.VehicleLife <= 0)
+                    {
+                        jeu.VehicleLife = 0;
+                        player.thinkTime = 1;
+                    }
+                }
+
+                else
+                {
+                    if (jeu.coeurs <= 0)
+                    {
+                        jeu.coeurs = 0;
+                        player.thinkTime = 1;
+                    }
+                }
             }
         }
         public static int collide3(GameObject player,Projectiles projectile)
